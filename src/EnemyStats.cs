@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.Events;
+public enum EnemyType
+{
+    wolf, snake, bird
+}
+
+public class EnemyStats : MonoBehaviour
+{
+    public EnemyType type;
+    public int damageDealt;
+    public int health;
+    public float speed;
+    public string obstacleName;
+   
+}

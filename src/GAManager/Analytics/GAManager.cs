@@ -1,0 +1,61 @@
+using UnityEngine;
+
+namespace GAManager.Analytics
+{
+    public class GAManager : MonoBehaviour
+    {
+        public GAAssetManager analyticsAsset;
+        public GASettings analyticsSettingsAsset;
+
+        public static GAManager instance;
+
+        void OnEnable ()
+        {
+            GAEventManager.OnSendGAEventInfo += GAEventManager_OnSendGAEventInfo ;
+        }
+
+        void OnDisable ()
+        {
+            GAEventManager.OnSendGAEventInfo -= GAEventManager_OnSendGAEventInfo ;
+        }
+
+        void Awake ()
+        {
+            if (instance == null)
+            {
+                instance = this;
+            }
+
+            SetupAnalytics();
+
+            DontDestroyOnLoad(this) ;
+        }
+
+        void SetupAnalytics()
+        {
+            if(analyticsSettingsAsset == null)
+            {
+                Debug.LogError("Analytics settings was null.");
+                return;
+            }
+
+            GASettingsInfo _i = analyticsSettingsAsset.analyticsSettings;
+        }
+
+        void GAEventManager_OnSendGAEventInfo (int eventIndex)
+        {
+            GAEventInfo _i = GetEventInfo(eventIndex);
+
+            SetAnalyticsEvent(_i);
+        }
+
+        GAEventInfo GetEventInfo(int index)
+        {
+            return analyticsAsset.analyticsEvents[index-1];
+        }
+
+        void SetAnalyticsEvent(GAEventInfo eventInfo)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Platform : MonoBehaviour {
+    public GameObject leftPlatform;
+    public GameObject midPlatform;
+    public GameObject rightPlatform;
+}

@@ -1,0 +1,54 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace com.ralsabex.map
+{
+    public class AreaCollection : MonoBehaviour
+    {
+        public MapService MapService;
+
+        internal IDictionary<string, EpisodeCollection> Areas { get; set; }
+        [HideInInspector]
+        public List<Episode> Episodes;
+
+        public RectTransform ContainerRectTransform;
+
+        public EpisodeCollection EpisodeCollection;
+
+        public void Start()
+        {
+            Episodes = new List<Episode>();
+            Episodes = EpisodeCollection.Episodes;                             
+            Areas = new Dictionary<string, EpisodeCollection>();
+            StartCoroutine(SetEpisodeCollection());                       
+        }
+
+        IEnumerator SetEpisodeCollection()
+        {
+            foreach (Episode episodeName in Episodes)
+            {
+                if (episodeName.EpisodeNumber <= 5)
+                {
+                    var areaView = Instantiate(EpisodeCollection);
+                    areaView.name = episodeName.Name;
+                    areaView.Name.text = episodeName.Name;
+
+                    SetEpisodeView(areaView, episodeName.Name);
+                    yield return null;
+                }              
+            }
+
+            EpisodeCollection.gameObject.SetActive(false);
+        }
+
+        private void SetEpisodeView(EpisodeCollection episodeView, string episodeName)
+        {
+            episodeView.gameObject.SetActive(true);
+            episodeView.transform.SetParent(ContainerRectTransform, false);         
+
+            Areas.Add(episodeName, episodeView);
+        }
+    }
+}
