@@ -570,6 +570,7 @@ public class TrophiesManager : MonoBehaviour
 
                 if (stars[starCount].fillAmount > 0.3f)
                     starCount++;
+                PlayerPrefs.SetInt("Task" + (currentTask + 1), 2);
             }
 
             currentTask++;
@@ -690,6 +691,7 @@ public class TrophiesManager : MonoBehaviour
 
                     selectedLevel = selectedLevel + 1;
                     PlayerPrefs.SetInt("Level", selectedLevel);
+                    for (int k = 1; k <= 3; k++) PlayerPrefs.SetInt("Task" + k, 0);
                 }
             }
         }
@@ -737,7 +739,7 @@ public class TrophiesManager : MonoBehaviour
         {
             case 1:
                 #region LEVEL 1    
-                if (PlayerPrefs.GetString("Help") == "Help")
+                if (PlayerPrefs.GetInt("Help") == 1)
                 {
                     isTask1completed = true;
                     PlayerPrefs.SetInt("Task1", 1);
@@ -881,7 +883,7 @@ public class TrophiesManager : MonoBehaviour
                     PlayerPrefs.SetInt("Task2", 1);
                 }
 
-                if (PlayerPrefs.GetInt("CURRENT_SELECTED_CHAR") > 0 && PlayerPrefs.GetInt("Task3") == 0)
+                if (PlayerPrefs.GetInt(Constants.CURRENT_SELECTED_CHARACTER) > 0 && PlayerPrefs.GetInt("Task3") == 0)
                 {
                     isTask3completed = true;
                     PlayerPrefs.SetInt("Task3", 1);
@@ -947,7 +949,7 @@ public class TrophiesManager : MonoBehaviour
                     PlayerPrefs.SetInt("Task2", 1);
                 }
 
-                if (PlayerPrefs.GetInt("CURRENT_SELECTED_CHAR") > 1 && PlayerPrefs.GetInt("Task3") == 0)
+                if (PlayerPrefs.GetInt(Constants.CURRENT_SELECTED_CHARACTER) > 1 && PlayerPrefs.GetInt("Task3") == 0)
                 {
                     isTask3completed = true;
                     PlayerPrefs.SetInt("Task3", 1);
@@ -1067,7 +1069,7 @@ public class TrophiesManager : MonoBehaviour
 
             case 16:
                 #region LEVEL 16
-                if (PlayerPrefs.GetInt("CURRENT_SELECTED_CHAR") > 2 && PlayerPrefs.GetInt("Task1") == 0)
+                if (PlayerPrefs.GetInt(Constants.CURRENT_SELECTED_CHARACTER) > 2 && PlayerPrefs.GetInt("Task1") == 0)
                 {
                     isTask1completed = true;
                     PlayerPrefs.SetInt("Task1", 1);
