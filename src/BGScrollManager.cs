@@ -79,6 +79,8 @@ public class BGScrollManager : MonoBehaviour
 
     void OnLevelWasLoaded(int level)
     {
+        // The camera cached in Awake went with the scene it belonged to.
+        mainCamera = Camera.main;
         // Scenes after build index 1 reuse the camera colour kept in GameData.
         if (level > 1)
         {
@@ -164,7 +166,7 @@ public class BGScrollManager : MonoBehaviour
     void Update()
     {
         // Colours only fade outside the tutorial and after 100 units of distance.
-        if (MainDriver.Instance.gameMode != GAME_MODE.TUTORIAL && PlayerController.distanceTraveled > 100)
+        if (MainDriver.Instance.gameMode != EGameMode.TUTORIAL && PlayerController.distanceTraveled > 100)
         {
             // The lerp fraction is a small share of the remaining gap each frame: 0.1 × 1/60 ≈
             // 0.17% at 60 fps. The colour eases toward the target and does not jump.

@@ -90,7 +90,7 @@ public class Bullet : MonoBehaviour
     {
 
         // In the tutorial only Moving-tagged obstacles are hit, and no kill is counted.
-        if (MainDriver.Instance.gameMode != GAME_MODE.TUTORIAL)
+        if (MainDriver.Instance.gameMode != EGameMode.TUTORIAL)
         {
             if (col.gameObject.CompareTag(Constants.TAG_ENEMY))
             {

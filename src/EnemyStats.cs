@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 public enum EnemyType
 {
-    wolf, snake, bird
+    wolf, snake, bird, SlowMoving, FastMoving, BigAnimal, Static
 }
 
 public class EnemyStats : MonoBehaviour

@@ -81,10 +81,6 @@ public class MainDriver: MonoBehaviour {
 	void Awake () {
 
 		LocalizedData = LoadLocalizedData (LocalizedData);
-		for(int i = 1; i < 10; i++)
-		{
-			PlayerPrefs.SetInt("Char_" + i, 1);
-		}
 		if (instance != null && instance != this) {
 			Destroy(gameObject);
 			return;

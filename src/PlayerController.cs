@@ -208,6 +208,8 @@ public class PlayerController : MonoBehaviour
         {
             bulletParent = GameObject.Find("BulletParent").transform;
             bulletList = new List<GameObject>(10);
+            for (int i = 0; i < bulletParent.childCount; i++)
+                bulletList.Add(bulletParent.GetChild(i).gameObject);
         }
         playerAnim = GetComponent<Animator>();
         
@@ -822,7 +824,7 @@ public class PlayerController : MonoBehaviour
         GameEventManager.TriggerRunNow();
 
         // Story mode brings Sherkhan in at once; otherwise only character 2 does, after 1 s.
-        if (MainDriver.Instance.gameMode == GameMode.Story)
+        if (MainDriver.Instance.gameMode == EGameMode.Story)
         {
             FadeSherkhan();
         }

@@ -23,7 +23,7 @@ public class Saw : MonoBehaviour
     {
         // Outside Story mode, reaching the camera's trigger counts as an avoided obstacle and
         // deactivates the saw.
-        if(MainDriver.Instance.gameMode != GameMode.Story)
+        if(MainDriver.Instance.gameMode != EGameMode.Story)
         {
             if (other.gameObject.CompareTag("MainCamera"))
             {

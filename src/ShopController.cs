@@ -424,7 +424,7 @@ public class ShopController : MonoBehaviour
     {
 		MainDriver.Instance.PlayButtonSound ();
         GameData.sessionCount++;
-        SceneManager.LoadScene("Gameplay");
+        SceneManager.LoadScene("GamePlay");
     }
     public void OnIAPbuyClick()
     {

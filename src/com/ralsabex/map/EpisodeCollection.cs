@@ -20,8 +20,7 @@ namespace com.ralsabex.map
             Episode = MapService.FetchEpisode(Name.text);
             for (int i = 1; i <= 5; i++)
             {
-                string episodeName = "Episode " + i;
-                Episode episode = MapService.FetchEpisode(episodeName);
+                Episode episode = MapService.LoadEpisodePool().Episodes.Find(e => e.EpisodeNumber == i);
                 Episodes.Add(episode);
 
             }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using com.ralsabex.quest;
 using UnityEngine;
 
 namespace com.ralsabex.map

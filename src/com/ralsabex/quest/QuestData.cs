@@ -96,6 +96,7 @@ namespace com.ralsabex.quest
 					// Assuming challenge is completed...
 					quest.QuestState = QuestState.Completed;
 					quest.IsClaimable = true;
+					persist = true;
 
 					// Refreshing QuestList to see if the current ID is in the Trigger list.
 					int size = aQuests.Unlock.QuestList.Count;

@@ -1,0 +1,4 @@
+public enum EnemyState
+{
+    Active, InActive
+}

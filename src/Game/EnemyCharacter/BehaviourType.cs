@@ -1,0 +1,6 @@
+namespace Game.EnemyCharacter
+{
+    public enum BehaviourType
+    {
+    }
+}

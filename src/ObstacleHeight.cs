@@ -1,0 +1,4 @@
+public enum ObstacleHeight
+{
+    Bottom, Mid, Top
+}

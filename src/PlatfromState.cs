@@ -1,0 +1,4 @@
+public enum PlatfromState
+{
+    Bottom, Mid, Top
+}

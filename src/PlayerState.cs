@@ -1,0 +1,4 @@
+public enum PlayerState
+{
+    Run, Up, Down, Died
+}

@@ -1,0 +1,4 @@
+public enum Swipe
+{
+    None, Up, Down
+}

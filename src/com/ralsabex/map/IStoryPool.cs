@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace com.ralsabex.map
+{
+    public interface IStoryPool
+    {
+        List<StoryItem> StoryList { get; }
+    }
+}
