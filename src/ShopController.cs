@@ -341,7 +341,22 @@ public class ShopController : MonoBehaviour
                 }
             }
         }
-        
+        if (!play)
+        {
+            // The character nearest the centre is the current one; the row snaps to it when not dragged.
+            for (int i = 0; i < characters.Length; i++)
+            {
+                distances[i] = Mathf.Abs(center.position.x - characters[i].transform.position.x);
+                if (distances[i] < distances[currentCharacter])
+                    currentCharacter = i;
+            }
+            if (!dragging)
+                LerpToButton(-currentCharacter * buttonDistance);
+            nameOfChar.text = shopAssetManager.shopItems[currentCharacter].itemName;
+            purchaseBtn.SetActive(!purchaseInfo[currentCharacter]);
+            purchasedBtn.SetActive(purchaseInfo[currentCharacter] && currentCharacter != currentSelectedChar);
+            selectedBtn.SetActive(purchaseInfo[currentCharacter] && currentCharacter == currentSelectedChar);
+        }
     }
 
     void LerpToButton(int position)

@@ -93,6 +93,7 @@ namespace com.ralsabex.achievement
                 Initialize();
             }
 
+            GameData.NoOfAchievementsCompleted = AchievementsService.LoadAchievements().AchievementsList.Count(a => a.AchievementState == AchievementState.Completed);
             // The total counts only listed achievements, those in progress or claimable. Three
             // completed with twelve listed shows "3/12".
             AchievementsCompleted.text = $"{GameData.NoOfAchievementsCompleted}/{totalAchievements}";

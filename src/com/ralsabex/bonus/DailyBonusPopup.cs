@@ -259,6 +259,7 @@ namespace com.ralsabex.bonus
             int todayBonusValue = PlayerPrefs.GetInt("BonusValue_" + (daycount - 1));
             if (todayBonusType.Equals(ItemType.Food.ToString()))
             {
+                GameData.totalCoins = PlayerPrefs.GetInt("Coins");
                 GameData.totalCoins += todayBonusValue;
                 PlayerPrefs.SetInt("Coins", GameData.totalCoins);
             }

@@ -8,6 +8,7 @@ namespace com.ralsabex.reward {
 		/// Only "Food" rewards add to the coins, but the coin total is saved for every reward.
 		/// </summary>
 		public Reward ConsumeReward( Reward reward ) {
+			GameData.totalCoins = PlayerPrefs.GetInt("Coins");
 			if (reward.Name.Equals("Food"))
             {
                 GameData.totalCoins += reward.Count;

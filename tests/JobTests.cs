@@ -1,0 +1,318 @@
+using System;
+using System.IO;
+using System.Linq;
+using GAManager.Analytics;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.UI.Extensions;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// One test a job of JOBS.md started in the host's scenes 0, 1, 3 and Extras, driven through the
+// host's commands as a player would.
+public class JobTests : IDisposable
+{
+    readonly string dir = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"));
+    readonly StringWriter output = new StringWriter();
+    readonly TextWriter stdout = Console.Out, stderr = Console.Error;
+
+    public JobTests()
+    {
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
+        Console.SetOut(output);
+        Console.SetError(output);
+        Engine.Reset();
+        EtceteraAndroid.Scheduled.Clear();
+        GameData.sessionCount = 0;
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(stdout);
+        Console.SetError(stderr);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    string Out => output.ToString();
+
+    static string Run(string line) => Commands.Run(line);
+
+    /// <summary>Starts the host; with the tutorial seen ("Help" set) it goes on to GamePlay.</summary>
+    static void Start(bool help = true)
+    {
+        if (help)
+            PlayerPrefs.SetInt("Help", 1);
+        Commands.Setup();
+        if (help)
+            Until(() => Engine.ActiveSceneName == "GamePlay");
+        Engine.Frame();
+    }
+
+    static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 3600 && !done(); i++)
+            Engine.Frame();
+        Assert.True(done());
+    }
+
+    [Fact]
+    public void Job01_StartUpLoadsTextsReadsPrefsAndGoesToTheTutorial()
+    {
+        EtceteraAndroid.scheduleNotification(60, "Old", "reminder", "", "", "", "", 4);
+        PlayerPrefs.SetInt("Sound", 0);
+        Start(false);
+        Assert.Equal("Splash", Engine.ActiveSceneName);
+        Assert.True(MainDriver.Instance.LocalizedData.TutorialData.Count >= 9);
+        Assert.Empty(EtceteraAndroid.Scheduled);
+        Assert.True(MainDriver.Instance.audioSourceBgMusic.mute);
+        Assert.StartsWith("Tutorial", Run("wait 2"));
+        Assert.Contains("not signed in", Out);
+        MainDriver first = MainDriver.Instance;
+        Run("load Splash");
+        Run("frames 1");
+        Assert.Same(first, Object.FindObjectsOfType<MainDriver>().Single());
+    }
+
+    [Fact]
+    public void Job02_PauseAndQuitScheduleSevenRemindersOnlyWhenOn()
+    {
+        Start();
+        Run("pause");
+        long[] delays = { 10800, 28800, 86400, 259200, 604800, 1209600, 2592000 };
+        Assert.Equal(delays, EtceteraAndroid.Scheduled.Select(r => r.SecondsFromNow));
+        PlayerPrefs.SetInt("Notif", 0);
+        Assert.Equal("bye", Run("quit"));
+        EtceteraAndroid.Scheduled.Clear();
+        Engine.Reset();
+        Start();
+        Run("pause");
+        Run("quit");
+        Assert.Empty(EtceteraAndroid.Scheduled);
+    }
+
+    [Fact]
+    public void Job03_SignInLeaderboardAndAchievementsGoThroughTheSignInStandIn()
+    {
+        Start();
+        Run("press MainDriver SignIn");
+        Run("press MainDriver ShowLeaderBoard");
+        Run("press MainDriver ShowAcheivementsUI");
+        MainDriver.Instance.PostScoreToLeaderBoard(10, Constants.LEADER_BOARD_ID);
+        Assert.Equal(4, Out.Split("Sign-in:").Length);
+        Assert.Contains("Not signed so login", Out);
+        Assert.Contains("Achievements UI", Out);
+        Assert.False(Social.localUser.authenticated);
+    }
+
+    [Fact]
+    public void Job04_ShareWritesAScreenshotAndStartsImageAndTextIntents()
+    {
+        Start();
+        Run("press MainDriver ShareUniversal 42");
+        Run("frames 3");
+        string png = Path.Combine(dir, "MyImage.png");
+        Assert.Equal(new byte[] { 0x89, 80, 78, 71 }, File.ReadAllBytes(png).Take(4));
+        AndroidJavaObject intent = AndroidJavaObject.StartedActivities.Last();
+        Assert.Equal("image/*", intent.Type);
+        Assert.Contains("42 meters", (string)intent.Extras["android.intent.extra.TEXT"]);
+        Assert.Equal("file://" + png, intent.Extras["android.intent.extra.STREAM"].ToString());
+        GameData.actualScore = 7;
+        Run("load Shop");
+        Run("press ShopController ShareBtn");
+        intent = AndroidJavaObject.StartedActivities.Last();
+        Assert.Equal("text/plain", intent.Type);
+        Assert.Contains("7 meters", (string)intent.Extras["android.intent.extra.TEXT"]);
+    }
+
+    [Fact]
+    public void Job05_MusicSwitchesWithoutRestartingAndSoundsPlayByName()
+    {
+        Start();
+        MainDriver d = MainDriver.Instance;
+        AudioSource bg = d.audioSourceBgMusic;
+        Run("press MainDriver PlayMenuBgMusic");
+        Assert.Same(d.menuMusic, bg.clip);
+        Run("press MainDriver PlayGameBgMusic");
+        Assert.Same(d.gameMusic, bg.clip);
+        Assert.True(bg.isPlaying);
+        bg.Pause();
+        Run("press MainDriver PlayGameBgMusic");
+        Assert.False(bg.isPlaying);
+        Run("press MainDriver PlayGameOverMusic");
+        Assert.Same(d.gameovermusic, bg.clip);
+        Run("press MainDriver PauseMusic true");
+        Assert.True(bg.mute);
+        Run("press MainDriver PauseMusic false");
+        Assert.False(bg.mute);
+
+        Func<string, AudioSource> source = n => AudioManager.instance.audioAsset.AudioClips.First(s => s.audioName == n).audioSource;
+        Run("press MainDriver PlayButtonSound");
+        Assert.Single(source("buttonClick").OneShots);
+        Run("press AudioManager Play coin");
+        Assert.True(source("coin").isPlaying);
+        Run("press AudioManager Pause coin");
+        Assert.False(source("coin").isPlaying);
+        Run("press AudioManager UnPause coin");
+        Assert.True(source("coin").isPlaying);
+        Run("press AudioManager PlayOnAwake shoot");
+        Assert.True(source("shoot").playOnAwake);
+        Run("press AudioManager PlayOneShot hit");
+        Assert.Single(source("hit").OneShots);
+        Run("press AudioManager Play roar");
+        Assert.Contains("No sound roar was found", Out);
+    }
+
+    [Fact]
+    public void Job06_TutorialStopsForEachSwipeThenLoadsGamePlay()
+    {
+        Start(false);
+        Until(() => Engine.ActiveSceneName == "Tutorial");
+        GameTutorial tut = Object.FindObjectOfType<GameTutorial>();
+        var data = MainDriver.Instance.LocalizedData.TutorialData;
+        string[] texts = { data[0] + "\n" + data[1], data[2] + "\n" + data[3], data[4] + "\n" + data[5], data[6], data[7] };
+        string[] swipes = { "up", "up", "down", "up", "up" };
+        PlayerController player = tut.player[1].GetComponent<PlayerController>();
+        for (int i = 0; i < 5; i++)
+        {
+            Until(() => tut.msgPnl.activeSelf);
+            Assert.Equal(texts[i], tut.tutorialMsgText.text);
+            Run("frames 30");
+            Assert.False(player.isGamerunning);
+            Run("swipe " + swipes[i]);
+            Until(() => player.isGamerunning);
+        }
+        Until(() => !tut.enemy.activeSelf);
+        Assert.False(tut.EnemmyOff.activeSelf);
+        Assert.Equal(data[8], tut.tutorialMsgText.text);
+        Until(() => Engine.ActiveSceneName == "GamePlay");
+        Assert.Equal(1, PlayerPrefs.GetInt("Help"));
+    }
+
+    [Fact]
+    public void Job18_ShopShowsUnlocksSellsPacksRewardsAndGoesBack()
+    {
+        Start();
+        PlayerPrefs.SetInt("Coins", 50);
+        Run("load Shop");
+        Run("wait 1");
+        ShopController shop = Object.FindObjectOfType<ShopController>();
+        Assert.Equal("50", shop.totalCoinText.text);
+        Assert.Equal(1f, shop.characters[0].color.r);
+        Assert.True(shop.characters[1].color.r < 1f);
+        Run("press ShopController PurchaseBtn");
+        Assert.Equal("Do you want to unlock  Bagheera?", shop.unlockText.text);
+        Run("press ShopController NoBtn");
+        Assert.False(shop.unlockPnl.activeSelf);
+        Run("press ShopController OnMowglisFriendFreeBtn");
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { 1, 3, 9 }.Select(i => PlayerPrefs.GetInt("Char_" + i)));
+        Assert.False(shop.CharUnlockPack.activeSelf);
+        GameEventManager.Trigger2KCoinsPurchased();
+        GameEventManager.TriggerVideoComopleted();
+        Assert.Equal("2150", shop.totalCoinText.text);
+        Assert.Equal(2150, PlayerPrefs.GetInt("Coins"));
+        Run("network off");
+        Run("press ShopController OnBuyClick");
+        Assert.True(shop.NetworkErrortext.activeSelf);
+        Run("press ShopController PurchasedBtn");
+        Until(() => Engine.ActiveSceneName == "GamePlay");
+        Assert.Equal(0, PlayerPrefs.GetInt("P_ID", -1));
+        Run("load Shop");
+        Run("key escape");
+        Assert.Equal("GamePlay", Engine.ActiveSceneName);
+        Run("load Shop");
+        Assert.StartsWith("GamePlay", Run("press ShopController BackBtn"));
+    }
+
+    [Fact]
+    public void Job22_AnalyticsEventsByIndexAndApxorEvents()
+    {
+        GameData.sessionCount = 4;
+        Start();
+        Assert.Contains("Apxor event: StaticAdEvent", Out);
+        int n = GAManager.Analytics.GAManager.instance.analyticsAsset.analyticsEvents.Length;
+        for (int i = 1; i <= n; i++)
+            GAEventManager.SendEventInfo(i);
+    }
+
+    [Fact]
+    public void Job23_NativeDialogsShowThroughTheDialogStandIn()
+    {
+        NativeDialog dialog = new NativeDialog("Quit", "Leave the jungle?");
+        dialog.SetUrlString("https://example.com");
+        dialog.init();
+        new NativeMessage("Saved", "Progress saved");
+        NativeRateUS rate = new NativeRateUS("Rate", "Like it?");
+        rate.SetAppLink("market://details");
+        rate.InitRateUS();
+        Assert.Contains("Dialog: Quit: Leave the jungle? [Yes] [No]", Out);
+        Assert.Contains("Message: Saved: Progress saved [Ok]", Out);
+        Assert.Contains("Rate us: Rate: Like it? [Rate app] [Later] [No, thanks]", Out);
+    }
+
+    [Fact]
+    public void Job24_PoolsHandOutInactiveObjectsGrowAndFreeFinishedParticles()
+    {
+        Start();
+        PoolManager pool = PoolManager.Instance;
+        GameObject apple = pool.GetPoolObjectByName("Apple");
+        Assert.False(apple.activeSelf);
+        apple.SetActive(true);
+        apple.GetComponent<ParticleSystem>().Play();
+        GameObject apple2 = pool.GetPoolObjectByName("Apple");
+        Assert.NotSame(apple, apple2);
+        apple2.SetActive(true);
+        int count = pool.transform.childCount;
+        GameObject apple3 = pool.GetPoolObjectByName("Apple");
+        Assert.Equal(count + 1, pool.transform.childCount);
+        Assert.Same(apple3, pool.GetPoolObjectByIndex(0));
+        Run("wait 0.5");
+        apple2.GetComponent<ParticleSystem>().Play();
+        Run("wait 0.6");
+        ParticleManager.Instance.MakePoolParticlesAvailable();
+        Assert.False(apple.activeSelf);
+        Assert.True(apple2.activeSelf);
+
+        Run("load Extras");
+        for (int i = 0; i < 3; i++)
+            Run("press PoolManager GetObjectFrom");
+        Transform queue = PoolManager.Instance.transform;
+        Assert.Equal(2, queue.childCount);
+        Assert.True(queue.GetChild(0).gameObject.activeSelf && queue.GetChild(1).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void Job25_ExtrasPiecesRun()
+    {
+        Start();
+        int avoided = 0;
+        GameEventManager.GameEvent count = () => avoided++;
+        GameEventManager.ObstacleAvoided += count;
+        Run("load Extras");
+        Saw saw = Object.FindObjectOfType<Saw>();
+        Assert.Same(saw.rotateFrames[0], saw.GetComponent<SpriteRenderer>().sprite);
+        Run("wait 0.25");
+        Assert.Same(saw.rotateFrames[1], saw.GetComponent<SpriteRenderer>().sprite);
+        Run("mouse 640 400");
+        Run("mouse 640 400 click");
+        Assert.Equal(new Color(1, 0, 0), GameObject.Find("ColorImage").GetComponent<Image>().color);
+        Run("wait 3");
+        GameEventManager.ObstacleAvoided -= count;
+        Assert.Equal(1, avoided);
+        Assert.Null(GameObject.Find("Saw"));
+        Assert.InRange(GameObject.Find("BGPiece").transform.position.x, -6f, 8f);
+        Assert.Null(GameObject.Find("CoinCollect"));
+        Assert.Null(GameObject.Find("BombNotification"));
+        Assert.Null(GameObject.Find("CollectedAnim"));
+        Assert.NotEqual(0f, GameObject.Find("Rotate").transform.eulerAngles.y);
+        Assert.InRange(GameObject.Find("LoadingBar").GetComponent<Image>().fillAmount, 0.01f, 1f);
+        Assert.Equal(3, Object.FindObjectsOfType<TextMeshPro>().Count(t => t.text == "@"));
+        Assert.Contains("Reporter:", Out);
+        Accordion accordion = Object.FindObjectOfType<Accordion>();
+        Assert.Equal(Accordion.Transition.Tween, accordion.transition);
+        Assert.NotNull(accordion.GetComponent<VerticalLayoutGroup>());
+        RectTransform from = GameObject.Find("ColorImage").GetComponent<RectTransform>(), to = GameObject.Find("VRTarget").GetComponent<RectTransform>();
+        to.anchoredPosition = from.switchToRectTransform(to);
+        Assert.Equal(from.position, to.position);
+    }
+}
