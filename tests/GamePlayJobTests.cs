@@ -338,6 +338,29 @@ public class GamePlayJobTests : IDisposable
     }
 
     [Fact]
+    public void TrophyTaskShownAsDoneStaysDoneAndTasksReadTheChosenCharacter()
+    {
+        // Level 7's third task: a character other than the first chosen.
+        PlayerPrefs.SetInt("Level", 7);
+        PlayerPrefs.SetInt("Char_1", 1);
+        Run("press GameManager PlayBtn");
+        Run("press Baloo OnEpisodeClick");
+        Run("press Baloo OnPopupButtonClick");
+        Die();
+        Run("wait 8");
+        Assert.Equal(new[] { 0, 0, 2 }, new[] { PlayerPrefs.GetInt("Task1"), PlayerPrefs.GetInt("Task2"), PlayerPrefs.GetInt("Task3") });
+        Run("press RetryBtn click");
+        Run("frames 2");
+        TrophiesManager trophies = Object.FindObjectOfType<TrophiesManager>();
+        Assert.Empty(trophies.taskList[2].text);
+        Die();
+        Run("wait 3");
+        Assert.Equal(1f, trophies.stars[0].fillAmount);
+        Assert.Equal(0f, trophies.stars[1].fillAmount);
+        Assert.Equal(7, PlayerPrefs.GetInt("Level"));
+    }
+
+    [Fact]
     public void Job17_MapUnlocksWithEnoughFoodChoosesACharacterAndTellsStories()
     {
         PlayerPrefs.SetInt("Coins", 600);
