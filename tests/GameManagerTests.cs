@@ -4,37 +4,12 @@ using UnityEngine;
 using Xunit;
 
 // GameManager's rules in the host's GamePlay scene, with Baloo (shop index 1) as the chosen character.
-public class GameManagerTests : IDisposable
+public class GameManagerTests : HostTest
 {
-    readonly string dir = Path.Combine(Path.GetTempPath(), "gm-" + Guid.NewGuid().ToString("N"));
-    readonly StringWriter output = new StringWriter();
-    readonly TextWriter stdout = Console.Out, stderr = Console.Error;
-
     public GameManagerTests()
     {
-        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
-        Console.SetOut(output);
-        Console.SetError(output);
-        Engine.Reset();
-        PlayerPrefs.SetInt("Help", 1);
         PlayerPrefs.SetInt("Char_1", 1);
-        Commands.Setup();
-        Until(() => Engine.ActiveSceneName == "GamePlay");
-        Commands.Run("frames 2");
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(stdout);
-        Console.SetError(stderr);
-        Assert.Empty(Engine.Exceptions);
-    }
-
-    static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 3600 && !done(); i++)
-            Engine.Frame();
-        Assert.True(done());
+        StartInGamePlay();
     }
 
     static void Play()

@@ -15,38 +15,12 @@ using Object = UnityEngine.Object;
 // One test a job of JOBS.md played in the host's GamePlay scene (jobs 7-17, 19-21), driven through the
 // host's commands as a player would. What a run brings by chance (enemies, food, items) is put just
 // ahead of the runner from the scene's own pools, after clearing the ones the run laid.
-public class GamePlayJobTests : IDisposable
+public class GamePlayJobTests : HostTest
 {
-    readonly StringWriter output = new StringWriter();
-    readonly TextWriter stdout = Console.Out, stderr = Console.Error;
-
     public GamePlayJobTests()
     {
-        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "gameplay-" + Guid.NewGuid().ToString("N")));
-        Console.SetOut(output);
-        Console.SetError(output);
-        Engine.Reset();
         GameData.totalCoins = 0;
-        PlayerPrefs.SetInt("Help", 1);
-        Commands.Setup();
-        Until(() => Engine.ActiveSceneName == "GamePlay");
-        Run("frames 2");
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(stdout);
-        Console.SetError(stderr);
-        Assert.Empty(Engine.Exceptions);
-    }
-
-    static string Run(string line) => Commands.Run(line);
-
-    static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 3600 && !done(); i++)
-            Engine.Frame();
-        Assert.True(done());
+        StartInGamePlay();
     }
 
     static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();

@@ -11,49 +11,26 @@ using Object = UnityEngine.Object;
 
 // One test a job of JOBS.md started in the host's scenes 0, 1, 3 and Extras, driven through the
 // host's commands as a player would.
-public class JobTests : IDisposable
+public class JobTests : HostTest
 {
-    readonly string dir = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"));
-    readonly StringWriter output = new StringWriter();
-    readonly TextWriter stdout = Console.Out, stderr = Console.Error;
-
     public JobTests()
     {
-        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
-        Console.SetOut(output);
-        Console.SetError(output);
-        Engine.Reset();
         EtceteraAndroid.Scheduled.Clear();
         GameData.sessionCount = 0;
     }
 
-    public void Dispose()
-    {
-        Console.SetOut(stdout);
-        Console.SetError(stderr);
-        Assert.Empty(Engine.Exceptions);
-    }
-
     string Out => output.ToString();
-
-    static string Run(string line) => Commands.Run(line);
 
     /// <summary>Starts the host; with the tutorial seen ("Help" set) it goes on to GamePlay.</summary>
     static void Start(bool help = true)
     {
         if (help)
-            PlayerPrefs.SetInt("Help", 1);
+        {
+            StartInGamePlay();
+            return;
+        }
         Commands.Setup();
-        if (help)
-            Until(() => Engine.ActiveSceneName == "GamePlay");
         Engine.Frame();
-    }
-
-    static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 3600 && !done(); i++)
-            Engine.Frame();
-        Assert.True(done());
     }
 
     [Fact]
