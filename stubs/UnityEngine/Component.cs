@@ -32,7 +32,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb) Engine.Refresh(mb);
             }
         }
-        public bool isActiveAndEnabled => isEnabled && owner != null && owner.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -44,7 +43,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, routine);
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, routine);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
 
         public void Invoke(string method, float time) => Engine.AddInvoke(this, method, time, -1);
         public void InvokeRepeating(string method, float time, float repeatRate) => Engine.AddInvoke(this, method, time, repeatRate);

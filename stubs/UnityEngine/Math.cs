@@ -68,7 +68,6 @@ namespace UnityEngine
     public struct Quaternion
     {
         internal Vector3 euler;
-        public static Quaternion identity => new Quaternion();
         public Vector3 eulerAngles { get => euler; set => euler = value; }
         public static Quaternion Euler(Vector3 e) => new Quaternion { euler = e };
         public static Vector3 operator *(Quaternion q, Vector3 v)

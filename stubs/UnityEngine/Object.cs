@@ -32,10 +32,6 @@ namespace UnityEngine
         {
             if (obj) Engine.ScheduleDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj) Engine.DestroyNow(obj);
-        }
 
         public static void DontDestroyOnLoad(Object obj)
         {

@@ -31,11 +31,6 @@ namespace UnityEngine
         internal override Vector2 Extent => size;
     }
 
-    public class Rigidbody2D : Component
-    {
-        public bool isKinematic { get; set; }
-    }
-
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
@@ -70,11 +65,6 @@ namespace UnityEngine
     {
         public Vector3 size { get; set; } = Vector3.one;
         internal override Vector3 Extent => size;
-    }
-
-    public class Rigidbody : Component
-    {
-        public bool isKinematic { get; set; }
     }
 
     public static class Physics2D
