@@ -177,8 +177,9 @@ public class JobTests : HostTest
         Assert.Equal("50", shop.totalCoinText.text);
         Assert.Equal(1f, shop.characters[0].color.r);
         Assert.True(shop.characters[1].color.r < 1f);
+        Run("drag Characters -600");
         Run("press ShopController PurchaseBtn");
-        Assert.Equal("Do you want to unlock  Bagheera?", shop.unlockText.text);
+        Assert.Equal("Not enough food to unlock  Mowgli", shop.unlockText.text);
         Run("press ShopController NoBtn");
         Assert.False(shop.unlockPnl.activeSelf);
         Run("press ShopController OnMowglisFriendFreeBtn");
@@ -188,12 +189,16 @@ public class JobTests : HostTest
         GameEventManager.TriggerVideoComopleted();
         Assert.Equal("2150", shop.totalCoinText.text);
         Assert.Equal(2150, PlayerPrefs.GetInt("Coins"));
+        Run("press ShopController PurchaseBtn");
+        Run("press ShopController YesBtn");
+        Assert.Equal(1, PlayerPrefs.GetInt("Char_2"));
+        Assert.Equal("2050", shop.totalCoinText.text);
         Run("network off");
         Run("press ShopController OnBuyClick");
         Assert.True(shop.NetworkErrortext.activeSelf);
         Run("press ShopController PurchasedBtn");
         Until(() => Engine.ActiveSceneName == "GamePlay");
-        Assert.Equal(0, PlayerPrefs.GetInt("P_ID", -1));
+        Assert.Equal(2, PlayerPrefs.GetInt("P_ID", -1));
         Run("load Shop");
         Run("key escape");
         Assert.Equal("GamePlay", Engine.ActiveSceneName);
