@@ -341,6 +341,7 @@ public class ShopController : MonoBehaviour
                 }
             }
         }
+        
         if (!play)
         {
             // The character nearest the centre is the current one; the row snaps to it when not dragged.
