@@ -220,16 +220,14 @@ public class JobTests : HostTest
     [Fact]
     public void Job23_NativeDialogsShowThroughTheDialogStandIn()
     {
-        NativeDialog dialog = new NativeDialog("Quit", "Leave the jungle?");
-        dialog.SetUrlString("https://example.com");
-        dialog.init();
-        new NativeMessage("Saved", "Progress saved");
-        NativeRateUS rate = new NativeRateUS("Rate", "Like it?");
-        rate.SetAppLink("market://details");
-        rate.InitRateUS();
-        Assert.Contains("Dialog: Quit: Leave the jungle? [Yes] [No]", Out);
-        Assert.Contains("Message: Saved: Progress saved [Ok]", Out);
-        Assert.Contains("Rate us: Rate: Like it? [Rate app] [Later] [No, thanks]", Out);
+        Start();
+        Run("load Extras");
+        Run("press NativePopups ShowDialog");
+        Run("press NativePopups ShowMessage");
+        Run("press NativePopups ShowRateUS");
+        Assert.Contains("Dialog: Rate the run: Enjoying the jungle? [Yes] [No]", Out);
+        Assert.Contains("Message: Rate the run: Enjoying the jungle? [Ok]", Out);
+        Assert.Contains("Rate us: Rate the run: Enjoying the jungle? [Rate app] [Later] [No, thanks]", Out);
     }
 
     [Fact]

@@ -35,6 +35,11 @@ public static class ExtrasScene
         Add<Reporter>(reporter);
         Add<ReporterGUI>(reporter);
         New<Accordion>("Accordion", canvas).transition = Accordion.Transition.Tween;
+        NativePopups popups = New<NativePopups>("NativePopups");
+        popups.title = "Rate the run";
+        popups.message = "Enjoying the jungle?";
+        popups.url = "https://example.com/runner";
+        popups.appLink = "market://details?id=com.example.runner";
 
         // A queue pool (GamePlay's is a list pool): `press PoolManager GetObjectFrom` hands out its
         // two spheres in turn.

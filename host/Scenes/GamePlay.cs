@@ -176,7 +176,7 @@ public static class GamePlayScene
         Map(canvas, gm, shop);
         Quests(canvas, Click("QuestsBtn", menu, null, "Quests"), shop);
         Achievements(canvas, Click("AchievementsBtn", menu, null, "Achievements"), shop);
-        DailyBonus(canvas, Click("DailyBonusBtn", menu, null, "Daily bonus"), shop);
+        DailyBonus(canvas, shop);
     }
 
     /// <summary>The map: an area per character from the "Area" template, its popup, the story popup and the episode list.</summary>
@@ -274,10 +274,9 @@ public static class GamePlayScene
     }
 
     /// <summary>The popup shows itself on start when a bonus is due, else hides.</summary>
-    static void DailyBonus(GameObject canvas, Button opener, ShopAssetManager shop)
+    static void DailyBonus(GameObject canvas, ShopAssetManager shop)
     {
         DailyBonusPopup popup = Add<DailyBonusPopup>(Ui("DailyBonusPopup", canvas));
-        opener.onClick.AddListener(() => popup.gameObject.SetActive(true));
         GameObject g = popup.DailyBouns = popup.gameObject;
         popup.DailyBonusService = Add<DailyBonusService>(g);
         popup.PersistanceService = Add<PersistanceService>(g);
