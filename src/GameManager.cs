@@ -22,6 +22,9 @@ public class GameManager : MonoBehaviour
     public Text retryText, homeText, shopBtnText, revivePromptText;
 
     public PlayerController player;
+    public ObstaclesManager obstaclesManager;
+    /// <summary>The ten character assets, by shop index (P_ID).</summary>
+    public PlayerCharacterAssetManager[] characters;
 
     private LocalizationModel Data;
     private bool isRunning;
@@ -30,6 +33,14 @@ public class GameManager : MonoBehaviour
     /// only what came after it.
     /// </summary>
     private int savedRun, savedFood, savedAvoided;
+
+    /// <summary>
+    /// The player runs as the chosen character: set before any script of the scene starts.
+    /// </summary>
+    void Awake()
+    {
+        player.Player = characters[PlayerPrefs.GetInt(Constants.CURRENT_SELECTED_CHARACTER)];
+    }
 
     void OnEnable()
     {
@@ -64,7 +75,12 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.SetInt("Char_" + 0, 1);
         // The achievements read the saved total distance from GameData.
         GameData.TotalCoveredRun = PlayerPrefs.GetInt(Constants.TOTAL_DISTANCE);
+        GameData.QuestCompleteCount = PlayerPrefs.GetInt(Constants.QUESTCOMPLETECOUNT);
+        GameData.SherekhanAvoided = PlayerPrefs.GetInt(Constants.AVOIDSHEREKHAN);
 
+        // Once every script of the scene has started, the level is laid out for the scene's run,
+        // and the menu platforms move under the runner until the run starts.
+        Invoke("LayOutLevel", 0f);
         // Retry reloads this scene; the new run starts once every script of the scene has started.
         if (GameData.isRetried)
         {
@@ -121,11 +137,27 @@ public class GameManager : MonoBehaviour
     #region Run
 
     /// <summary>
-    /// Starts a run: the per-run counters go back to zero (GameData outlives the scene), the
-    /// listeners of GameStart lay out the level, and the player starts running.
+    /// The listeners of GameStart lay out the level; the last run's distance no longer counts.
+    /// </summary>
+    void LayOutLevel()
+    {
+        GameData.coveredRun = 0;
+        GameEventManager.TriggerGameStart();
+    }
+
+    /// <summary>
+    /// Starts a run on the level laid out for this scene: the per-run counters go back to zero
+    /// (GameData outlives the scene) and the player starts running. Every script of the scene
+    /// reads the chosen character when it starts, so another character reloads the scene, as
+    /// Retry does.
     /// </summary>
     public void ShootmodeBtn()
     {
+        if (player.Player != characters[PlayerPrefs.GetInt(Constants.CURRENT_SELECTED_CHARACTER)])
+        {
+            RetryBtn();
+            return;
+        }
         MainDriver.Instance.PlayButtonSound();
         MainDriver.Instance.gameMode = EGameMode.ShootMode;
 
@@ -155,7 +187,6 @@ public class GameManager : MonoBehaviour
         hudPnl.SetActive(true);
         isRunning = true;
 
-        GameEventManager.TriggerGameStart();
         GameEventManager.TriggerResetFreeCharacterItems();
         player.PlayerStart();
         GameEventManager.TriggerStartBG();
@@ -314,7 +345,8 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Puts the player back on the bottom platform with full health and goes on with the run.
+    /// Clears what stands around the player, puts it back on the bottom platform with full health
+    /// and goes on with the run.
     /// </summary>
     public void ReviveBtn()
     {
@@ -325,6 +357,7 @@ public class GameManager : MonoBehaviour
         hudPnl.SetActive(true);
         isRunning = true;
 
+        obstaclesManager.RemoveObstacles();
         player.gameObject.SetActive(true);
         player.playerHealth = player.Player.playerCharacter.playerHealth;
         player.SetPlayerStateOnRevive();

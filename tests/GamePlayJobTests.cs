@@ -77,7 +77,14 @@ public class GamePlayJobTests : HostTest
     [Fact]
     public void Job07_RunStartsFromTheMapPopupLaysPlatformsScoresFollowsAndScrolls()
     {
+        Transform menuPlatform = GameObject.Find("MenuPlatform1").transform;
+        float menuX = menuPlatform.position.x;
+        Run("wait 1");
+        Assert.True(menuPlatform.position.x < menuX - 3);
         Play();
+        menuX = menuPlatform.position.x;
+        Run("frames 5");
+        Assert.Equal(menuX, menuPlatform.position.x);
         Assert.True(Shown("HudPanel"));
         Assert.False(Shown("MapPanel"));
         Color sky = Camera.main.backgroundColor;
@@ -114,16 +121,22 @@ public class GamePlayJobTests : HostTest
     [Fact]
     public void Job09_EnemiesMoveWhenNearHurtAndCountAsAvoidedOnceTheyPass()
     {
+        // The big one's saved count goes on after a restart.
+        GameData.SherekhanAvoided = 0;
+        PlayerPrefs.SetInt("Sherekhanvoidcount", 5);
+        Run("press GameManager HomeBtn");
+        Run("frames 2");
         Play();
         Run("wait 20");
         Assert.Contains("Before Enemy pos Index", output.ToString());
-        GameObject walker = Enemy(1, 22, -0.5f);
+        GameObject walker = Enemy(3, 22, -0.5f);
         float x = walker.transform.position.x;
         int avoided = GameData.avoidedObstacles;
         Run("frames 5");
         Assert.Equal(x, walker.transform.position.x);
         Until(() => !walker.activeSelf || walker.transform.position.x < X - 3);
         Assert.True(GameData.avoidedObstacles > avoided);
+        Assert.True(PlayerPrefs.GetInt("Sherekhanvoidcount") > 5);
 
         Runner.playerHealth = 3;
         Enemy(1, 2);
@@ -251,6 +264,7 @@ public class GamePlayJobTests : HostTest
         Assert.Contains("I survived " + GameData.actualScore + " meters", output.ToString());
         Run("press ReviveBtn click");
         Assert.True(Runner.gameObject.activeSelf && Shown("HudPanel") && GameData.isplayerRevived);
+        Assert.DoesNotContain(Obstacles.spawnedEnemyLists.SelectMany(l => l), e => e.activeSelf && e.transform.position.x > X - 10);
         Run("wait 3");
         Die();
         Assert.True(GameData.coveredRun > 0);
@@ -320,6 +334,7 @@ public class GamePlayJobTests : HostTest
         Run("press GameManager PlayBtn");
         Run("press Baloo OnEpisodeClick");
         Run("press Baloo OnPopupButtonClick");
+        Run("frames 2");
         Die();
         Run("wait 8");
         Assert.Equal(new[] { 0, 0, 2 }, new[] { PlayerPrefs.GetInt("Task1"), PlayerPrefs.GetInt("Task2"), PlayerPrefs.GetInt("Task3") });
@@ -344,22 +359,32 @@ public class GamePlayJobTests : HostTest
         Run("press Hathi OnEpisodeClick");
         Assert.Contains(MainDriver.Instance.LocalizedData.RequiredCurrency, Text("PlayerName"));
         Assert.True(Shown("BuyBtn"));
-        Run("press Kaa OnEpisodeClick");
+        Run("press Mowgli OnEpisodeClick");
         Run("press UnlockCharBtn click");
-        Assert.Equal(1, PlayerPrefs.GetInt("Char_3"));
-        Assert.Equal(100, PlayerPrefs.GetInt("Coins"));
-        Assert.Equal(1, Get<Image>("Kaa").color.a, 2);
-        Run("press Kaa OnEpisodeClick");
-        Assert.Equal(3, PlayerPrefs.GetInt("P_ID"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Char_2"));
+        Assert.Equal(500, PlayerPrefs.GetInt("Coins"));
+        Assert.Equal(1, Get<Image>("Mowgli").color.a, 2);
+        Run("press Mowgli OnEpisodeClick");
+        Assert.Equal(2, PlayerPrefs.GetInt("P_ID"));
         MapService map = Object.FindObjectOfType<MapService>();
-        Run("press StoryPopup initialize Kaa");
-        Assert.Equal(map.FetchEpisodeStory("Kaa").Story.Intro[0].Text, Text("CharacterName"));
+        Run("press StoryPopup initialize Mowgli");
+        Assert.Equal(map.FetchEpisodeStory("Mowgli").Story.Intro[0].Text, Text("CharacterName"));
         Run("press StoryPopup initialize Hathi");
         Assert.Equal(map.FetchEpisodeStory("Hathi").Story.Locked[0].Text, Text("CharacterName"));
         Run("wait 1");
         Assert.Equal(Assets.Names.Skip(1).Take(5), Object.FindObjectsOfType<EpisodeCollection>().Select(e => e.name));
+        Run("key escape");
+        Assert.True(Shown("MenuPanel") && !Shown("HelpPanel") && !Shown("MapPanel"));
+        Run("press GameManager PlayBtn");
+        Run("press Mowgli OnEpisodeClick");
+        // The scene started with the first character: the run starts with the chosen one, its
+        // health and its food (fruit), and Sherkhan comes in.
         Run("press OKBtn click");
-        Assert.True(Shown("HudPanel"));
+        Run("wait 2");
+        Assert.True(Shown("HudPanel") && Runner.isGamerunning);
+        Assert.Equal("Mowgli", Runner.Player.playerCharacter.playerName);
+        Assert.Equal(Constants.PLAYER_MAX_HEALTH, Runner.playerHealth);
+        Assert.All(Obstacles.gameObject.GetComponentsInChildren<Coin>(true), c => Assert.Equal(Constants.TAG_COIN, c.tag));
     }
 
     [Fact]
@@ -369,6 +394,11 @@ public class GamePlayJobTests : HostTest
         PlayerPrefs.SetInt("Char_3", 1);
         PlayerPrefs.SetInt("Char_1", 1);
         PlayerPrefs.SetInt("CharactersFoodCollected_1", 30);
+        // The saved count of completed quests goes on after a restart.
+        GameData.QuestCompleteCount = 0;
+        PlayerPrefs.SetInt("questcount", 10);
+        Run("press GameManager HomeBtn");
+        Run("frames 2");
         Run("press QuestsBtn click");
         QuestItemView kaa = Object.FindObjectsOfType<QuestItemView>().Single(v => v.ID == "Quest_1");
         Assert.True(kaa.Claim.interactable);
@@ -380,16 +410,20 @@ public class GamePlayJobTests : HostTest
         Assert.Equal(150, PlayerPrefs.GetInt("Coins"));
         Assert.Equal(QuestState.InProgress, data.FetchQuestData("Quest_2").QuestState);
         Assert.Contains(data.ListQuests(), q => q.Name == "Baloo" && q.Value > 25);
+        Assert.True(PlayerPrefs.GetInt("questcount") > 10);
     }
 
     [Fact]
     public void Job20_AchievementsCompleteFromStatsCountAndPayOnce()
     {
         PlayerPrefs.SetInt("Fruit", 60);
+        // Three characters unlocked: the follow-up goal is listed too.
+        for (int c = 1; c <= 3; c++)
+            PlayerPrefs.SetInt("Char_" + c, 1);
         Run("press AchievementsBtn click");
         AchievementsItem fruits = Object.FindObjectsOfType<AchievementsItem>().Single(a => a.ID == "Ach_5");
         Assert.True(fruits.AchievementClaimButton.interactable);
-        Assert.StartsWith("1/", Text("Completed"));
+        Assert.Equal("2/" + Object.FindObjectsOfType<AchievementsItem>().Length, Text("Completed"));
         fruits.OnClaimButtonClick();
         Assert.False(fruits.gameObject.activeSelf);
         Object.FindObjectOfType<AchievementCollection>().Claim("Ach_5");

@@ -71,8 +71,11 @@ public static class GamePlayScene
         Img("Collecter", canvas).tag = "Collecter";
         GameManager gm = New<GameManager>("GameManager");
         gm.player = pc;
+        gm.characters = new PlayerCharacterAssetManager[Assets.Names.Length];
+        for (int i = 0; i < Assets.Names.Length; i++)
+            gm.characters[i] = Assets.Character(i);
 
-        ObstaclesManager om = New<ObstaclesManager>("ObstaclesManager");
+        ObstaclesManager om = gm.obstaclesManager = New<ObstaclesManager>("ObstaclesManager");
         om.skylineMan = sky;
         sky.obstCreater = om;
         om.attackAnim = player.GetComponent<Animator>();

@@ -70,7 +70,7 @@ public static class TutorialScene
         PlayerController pc = Add<PlayerController>(p);
         Add<Animator>(p);
         pc.box2d = Box(p, 1, 1.5f);
-        pc.Player = Assets.Character(PlayerPrefs.GetInt("P_ID"));
+        pc.Player = Assets.Character(0);
         pc.initialSpeed = 5;
         pc.roofLayers = (1 << 9) | (1 << 10);
         pc.groundLayer = (1 << 8) | (1 << 9) | (1 << 10);

@@ -90,7 +90,9 @@ namespace com.ralsabex.achievement
                 // Emptied before the rebuild so the list only ever holds cards from the latest
                 // pass.
                 AchievementsItemViews.Clear();
+                // The rebuild lists the cards and sets the count.
                 Initialize();
+                return;
             }
 
             GameData.NoOfAchievementsCompleted = AchievementsService.LoadAchievements().AchievementsList.Count(a => a.AchievementState == AchievementState.Completed);

@@ -81,8 +81,7 @@ namespace com.ralsabex.map
                 {
                     if (gameObject.activeInHierarchy)
                     {
-                        MainDriver.Instance.PlayButtonSound();
-                        gameObject.SetActive(false);
+                        OnBackClick();
                     }
                 }             
             }            
