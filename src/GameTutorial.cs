@@ -123,7 +123,7 @@ public class GameTutorial : MonoBehaviour
     {
         GameData.camColor = Camera.main.backgroundColor;
         // The Android back button leaves for build index 1, the same scene the end fade loads.
-        if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+        if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
         {
                 Application.LoadLevelAsync(1);
                 return;
@@ -461,6 +461,8 @@ public class GameTutorial : MonoBehaviour
             case "Trigger4":
                 playerControllerScript.isGamerunning = false;
                 playerControllerScript.isSwipeEnabled = true;
+                presFingure.transform.position = new Vector3(64, -2, -5);
+                isAnimationrunning = true;
                 StartCoroutine(PlayerFingureUpAnimation());
               tutorialMsgText.text = Data.TutorialData[6];
                 msgPnl.SetActive(true);
@@ -481,6 +483,8 @@ public class GameTutorial : MonoBehaviour
             
                 playerControllerScript.isGamerunning = false;
                 playerControllerScript.isSwipeEnabled = true;
+                presFingure.transform.position = new Vector3(72, -2, -5);
+                isAnimationrunning = true;
                 StartCoroutine(PlayerFingureUpAnimation());
 
               tutorialMsgText.text = Data.TutorialData[7];
@@ -587,9 +591,11 @@ public class GameTutorial : MonoBehaviour
                 break;
 
             case "Trigger4":
+                isAnimationrunning = false;
                 CancelInvoke("PlayerFingureUpAnimation");
                 GameEventManager.TriggerStartBG();
                 PlayerAnim.enabled = true;
+                anim1.speed = 1;
                 // From Trigger4 on, the player sprite is drawn at half opacity.
                 player[1].transform.GetComponent<SpriteRenderer>().material.color = new Color(1, 1, 1, 0.5f);
                 playerControllerScript.isGamerunning = true;
@@ -606,9 +612,11 @@ public class GameTutorial : MonoBehaviour
                 msgPnl.SetActive(false);
                 startTutorialBtn.SetActive(false);
                 CancelInvoke("WaitArrow");
+                isAnimationrunning = false;
               tutorialMsgText.text = string.Empty;
                 msgPnl.SetActive(false);
            
+                anim1.speed = 1;
                 PlayerAnim.speed = 1;
                 GameEventManager.TriggerStartBG();
 

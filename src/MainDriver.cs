@@ -152,17 +152,17 @@ public class MainDriver: MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Splash step one: it schedules ShowLogo2 one second later, and ShowLogo2 starts loading scene
-	/// 1.
+	/// Splash step one: it shows the logo and schedules ShowLogo2 one second later, and ShowLogo2
+	/// hides it and starts loading scene 1.
 	/// </summary>
 	public void ShowLogo1()
 	{
 		GLlogo.SetActive (true);
 		Invoke ("ShowLogo2", 1f);
-		GLlogo.SetActive (false);
 	}
 	public void ShowLogo2()
 	{
+		GLlogo.SetActive (false);
 		Play ();
 	}
  
@@ -332,6 +332,7 @@ public class MainDriver: MonoBehaviour {
 		yield return new WaitForEndOfFrame();
 
 		byte[] bytes = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 		// The fixed file name means each share overwrites the previous screenshot.
 		string path = Application.persistentDataPath + "/MyImage.png";
 		File.WriteAllBytes(path, bytes);

@@ -167,7 +167,7 @@ public class ShopController : MonoBehaviour
         int i = 0;
         foreach (var product in products)
         {
-            if (ShopPriceText[i] != null)
+            if (i < ShopPriceText.Length && ShopPriceText[i] != null)
             {
                 Debug.LogError(product.metadata.localizedTitle);
                 Debug.LogError(product.metadata.localizedDescription);
@@ -324,7 +324,7 @@ public class ShopController : MonoBehaviour
     {
 		if (Application.platform == RuntimePlatform.Android) 
 		{
-			if (Input.GetKey (KeyCode.Escape)) 
+			if (Input.GetKeyDown (KeyCode.Escape)) 
 			{
                 if (unlockPnl.active == true)
                 {

@@ -43,7 +43,9 @@ public class JobTests : HostTest
         Assert.True(MainDriver.Instance.LocalizedData.TutorialData.Count >= 9);
         Assert.Empty(EtceteraAndroid.Scheduled);
         Assert.True(MainDriver.Instance.audioSourceBgMusic.mute);
-        Assert.StartsWith("Tutorial", Run("wait 2"));
+        Run("wait 1.5");
+        Assert.True(MainDriver.Instance.GLlogo.activeSelf);
+        Assert.StartsWith("Tutorial", Run("wait 0.5"));
         Assert.Contains("not signed in", Out);
         MainDriver first = MainDriver.Instance;
         Run("load Splash");
@@ -128,10 +130,12 @@ public class JobTests : HostTest
         Assert.Single(source("buttonClick").OneShots);
         Run("press AudioManager Play coin");
         Assert.True(source("coin").isPlaying);
+        AudioManager.instance.audioAsset.AudioClips.First(s => s.audioName == "coin").volume = source("coin").volume = 0.6f;
         Run("press AudioManager Pause coin");
         Assert.False(source("coin").isPlaying);
         Run("press AudioManager UnPause coin");
         Assert.True(source("coin").isPlaying);
+        Assert.Equal(0.6f, source("coin").volume);
         Run("press AudioManager PlayOnAwake shoot");
         Assert.True(source("shoot").playOnAwake);
         Run("press AudioManager PlayOneShot hit");
@@ -156,8 +160,10 @@ public class JobTests : HostTest
             Assert.Equal(texts[i], tut.tutorialMsgText.text);
             Run("frames 30");
             Assert.False(player.isGamerunning);
+            Assert.Contains("Pressedfingure", Run("show"));
             Run("swipe " + swipes[i]);
             Until(() => player.isGamerunning);
+            Assert.Equal(1f, tut.anim1.speed);
         }
         Until(() => !tut.enemy.activeSelf);
         Assert.False(tut.EnemmyOff.activeSelf);
@@ -212,6 +218,10 @@ public class JobTests : HostTest
         GameData.sessionCount = 4;
         Start();
         Assert.Contains("Apxor event: StaticAdEvent", Out);
+        GAManager.Analytics.GAManager ga = GAManager.Analytics.GAManager.instance;
+        Run("load Splash");
+        Run("frames 1");
+        Assert.Same(ga, Object.FindObjectsOfType<GAManager.Analytics.GAManager>().Single());
         int n = GAManager.Analytics.GAManager.instance.analyticsAsset.analyticsEvents.Length;
         for (int i = 1; i <= n; i++)
             GAEventManager.SendEventInfo(i);

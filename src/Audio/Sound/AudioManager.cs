@@ -21,14 +21,19 @@ public class AudioManager : MonoBehaviour
 
     private void Awake()
     {
-        // Only the first manager is stored in instance, but every manager still builds its own
-        // sources.
+        // Only the first manager is stored in instance and builds the sources; a later copy
+        // destroys itself.
         if (instance == null)
             instance = this;
+        else if (instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         for (int i = 0; i < audioAsset.AudioClips.Length; i++)
         {
             // The source is written back onto the shared asset's entries, so they point at
-            // whichever manager ran Awake last.
+            // this manager's sources.
             audioAsset.AudioClips[i].audioSource = gameObject.AddComponent<AudioSource>();
             audioAsset.AudioClips[i].audioSource.clip = audioAsset.AudioClips[i].audioClip;
             audioAsset.AudioClips[i].audioSource.volume = audioAsset.AudioClips[i].volume;
@@ -125,7 +130,7 @@ public class AudioManager : MonoBehaviour
         }
         else
         {
-            // Pause forces the volume to 0, and UnPause sets it to 1, not to the Sound's volume.
+            // Pause forces the volume to 0, and UnPause sets it back to the Sound's volume.
             sound.audioSource.volume = 0;
             sound.audioSource.Pause();
 
@@ -145,7 +150,7 @@ public class AudioManager : MonoBehaviour
         }
         else
         {
-            sound.audioSource.volume = 1;
+            sound.audioSource.volume = sound.volume;
             sound.audioSource.UnPause();
 
         }

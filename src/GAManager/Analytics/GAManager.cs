@@ -25,6 +25,11 @@ namespace GAManager.Analytics
             {
                 instance = this;
             }
+            else if (instance != this)
+            {
+                Destroy(gameObject);
+                return;
+            }
 
             SetupAnalytics();
 
