@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using com.ralsabex.achievement;
@@ -453,6 +454,32 @@ public class GamePlayJobTests : HostTest
                 Run("press CollectBtn click");
             }
         }
+        Assert.Equal(50 + 75 + 50, PlayerPrefs.GetInt("Coins"));
+
+        // A week whose first day is only a character: the day's character is drawn at the claim
+        // and unlocked; with every character unlocked, the claim wins nothing.
+        for (int round = 0; round < 2; round++)
+        {
+            DailyBonusData week = JsonConvert.DeserializeObject<DailyBonusData>(FileIO.GetJSON("DailyBonus"));
+            week.allDaysBonus[0].BonusRuleSet = new List<BonusRuleSet> { new BonusRuleSet("Char", 0, 100) };
+            week.LastClaimedTime = DateTime.Now.AddDays(-3);
+            new GameObject("Save").AddComponent<PersistanceService>().PersistData(week, "DailyBonus");
+            if (round == 1)
+                for (int c = 0; c < Assets.Names.Length; c++)
+                    PlayerPrefs.SetInt("Char_" + c, 1);
+            Run("press GameManager HomeBtn");
+            Run("frames 2");
+            popup = Get<DailyBonusPopup>("DailyBonusPopup");
+            Run("press CollectBtn click");
+            Assert.Equal(round == 0, Shown("RewardPopup"));
+            if (round == 0)
+            {
+                string won = Assets.Names.Single(n => popup.RewardText.text == MainDriver.Instance.LocalizedData.Unlock + n);
+                Assert.Equal(1, PlayerPrefs.GetInt("Char_" + Array.IndexOf(Assets.Names, won)));
+                popup.OnRewardPopClose();
+            }
+        }
+        Assert.False(PlayerPrefs.HasKey("Char_-1"));
         Assert.Equal(50 + 75 + 50, PlayerPrefs.GetInt("Coins"));
     }
 }

@@ -117,6 +117,19 @@ public class RuleTests : IDisposable
     }
 
     [Fact]
+    public void AreaCollectionListsTheFirstFiveEpisodesWhenItStartsBeforeItsTemplate()
+    {
+        AreaCollection areas = new GameObject("Areas").AddComponent<AreaCollection>();
+        areas.ContainerRectTransform = areas.gameObject.AddComponent<RectTransform>();
+        areas.EpisodeCollection = View<EpisodeCollection>();
+        areas.EpisodeCollection.Name.text = Names[0];
+        areas.EpisodeCollection.MapService = areas.gameObject.AddComponent<MapService>();
+        Engine.Frames(10);
+
+        Assert.Equal(Names.Skip(1).Take(5), areas.gameObject.GetComponentsInChildren<EpisodeCollection>().Select(e => e.name));
+    }
+
+    [Fact]
     public void AchievementsCompleteFromStatsUnlockFollowUpsAndPayOnce()
     {
         PlayerPrefs.SetInt("Fruit", 60);

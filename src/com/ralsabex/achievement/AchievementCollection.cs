@@ -83,7 +83,7 @@ namespace com.ralsabex.achievement
                         if (item != null)
                         {
                             item.gameObject.SetActive(false);
-                            Destroy(item);
+                            Destroy(item.gameObject);
                         }
                     }
                 }
@@ -107,7 +107,6 @@ namespace com.ralsabex.achievement
             // The card is filled before the check below, so it shows the achievement's state from
             // before this check.
             achievementitem.Initialize(achievement);
-            CheckAchievementProgress(achievement);
             bool achievementCompleted = CheckAchievementProgress(achievement);
             
 
@@ -345,7 +344,7 @@ namespace com.ralsabex.achievement
         {
             Achievement achievement = AchievementsService.ClaimAchievement(id);
             // True only when the stored achievement ends up Completed and no longer claimable.
-            if (achievement.AchievementState == AchievementState.Completed && achievement.IsClaimable == false)
+            if (achievement != null && achievement.AchievementState == AchievementState.Completed && achievement.IsClaimable == false)
             {
                 return true;
             }

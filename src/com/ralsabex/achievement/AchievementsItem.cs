@@ -78,7 +78,7 @@ namespace com.ralsabex.achievement
         private void HideItem()
         {
             gameObject.SetActive(false);
-            Destroy(this);
+            Destroy(gameObject);
         }
 
         internal void DeactivateThisCard()

@@ -113,6 +113,7 @@ namespace com.ralsabex.achievement
                 {
                     achievement.AchievementState = AchievementState.Completed;
                     achievement.IsClaimable = true;
+                    updateAchievement = true;
                     int length = achievements.AchievementsList.Count;
                     
                     if (achievement.TriggerID.Count != 0)
@@ -164,6 +165,10 @@ namespace com.ralsabex.achievement
                     claimedAchievement.IsClaimable = false;
                     break;
                 }
+            }
+            if (claimedAchievement == null)
+            {
+                return null;
             }
 
             // The cleared flag is saved before the reward is consumed.

@@ -205,7 +205,7 @@ namespace com.ralsabex.bonus
                     RewardSprites[i].sprite = Resources.Load<Sprite>(bonus + "Multi_" + (i + 1));
                     RewardValues[i].text = "Surprise";
                 }
-                else if (bonusType.Equals(ItemType.Char.ToString()))
+                else if (bonusType.Equals(ItemType.Char.ToString()) && bonusValue != -1)
                 {
                     string itemName = shopAssetManager.shopItems[bonusValue].itemName;
                     RewardSprites[i].sprite = Resources.Load<Sprite>(chars + itemName);
@@ -263,12 +263,17 @@ namespace com.ralsabex.bonus
                 GameData.totalCoins += todayBonusValue;
                 PlayerPrefs.SetInt("Coins", GameData.totalCoins);
             }
-            else if (todayBonusType.Equals(ItemType.Char.ToString()))
+            else if (todayBonusType.Equals(ItemType.Char.ToString()) && todayBonusValue != -1)
             {
                 PlayerPrefs.SetInt("Char_" + todayBonusValue, 1);
             }
             DailyBonusData.LastClaimedTime = DateTime.Now;
             Persist();
+            // No character was left to unlock: nothing is won.
+            if (todayBonusType.Equals(ItemType.Char.ToString()) && todayBonusValue == -1)
+            {
+                return;
+            }
             string chars = "Characters/";
             string bonus = "Bonus/";
             if (todayBonusType.Equals(ItemType.Char.ToString()))
@@ -279,7 +284,7 @@ namespace com.ralsabex.bonus
             }
             else
             {
-                Sprite sprite = Resources.Load<Sprite>(bonus + "SprFoodDialyBonus");
+                RewardImage.sprite = Resources.Load<Sprite>(bonus + "SprFoodDialyBonus");
                 RewardText.text = "You won " + todayBonusValue + " food";
             }
             RewardPopUp.SetActive(true);

@@ -20,13 +20,15 @@ namespace com.ralsabex.map
         public void Start()
         {
             Episodes = new List<Episode>();
-            Episodes = EpisodeCollection.Episodes;                             
             Areas = new Dictionary<string, EpisodeCollection>();
             StartCoroutine(SetEpisodeCollection());                       
         }
 
         IEnumerator SetEpisodeCollection()
         {
+            // The template lists its episodes in its own Start, which may come after this one.
+            yield return null;
+            Episodes = EpisodeCollection.Episodes;
             foreach (Episode episodeName in Episodes)
             {
                 if (episodeName.EpisodeNumber <= 5)

@@ -59,7 +59,7 @@ namespace com.ralsabex.quest
                         if(q != null)
                         {
                             q.gameObject.SetActive(false);
-                            Destroy(q);
+                            Destroy(q.gameObject);
                         }
                     }
 
