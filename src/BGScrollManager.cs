@@ -136,8 +136,8 @@ public class BGScrollManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Advances the fade target. Starting from target 1, the following targets are 2, 3, 0, then 2,
-    /// 3, 0 again, because index 3 resets to 0.
+    /// Advances the fade target. Starting from target 1, the following targets are 2, 3, 0, then 1,
+    /// 2, 3, 0 again: after index 3 the index goes back to -1, so the next step targets 1.
     /// </summary>
     void RGB()
     {
@@ -153,11 +153,11 @@ public class BGScrollManager : MonoBehaviour
         }
         else
         {
-            Instance.colorIndex = 0;
-            Instance.nextColor_ground = colorListGround[colorIndex];
-            Instance.nextColor_back = colorListBack[colorIndex];
-            Instance.nextColor_front = colorListFront[colorIndex];
-            Instance.nextColor_Cam = colorListCam[colorIndex];
+            Instance.colorIndex = -1;
+            Instance.nextColor_ground = colorListGround[colorIndex + 1];
+            Instance.nextColor_back = colorListBack[colorIndex + 1];
+            Instance.nextColor_front = colorListFront[colorIndex + 1];
+            Instance.nextColor_Cam = colorListCam[colorIndex + 1];
         }
     }
 
@@ -183,14 +183,13 @@ public class BGScrollManager : MonoBehaviour
 
             if (!slowDown)
             {
-                // The timer grows by the fixed step once per rendered frame, so scroll distance
-                // follows the number of frames drawn.
-                Instance.bgTimer += Time.fixedDeltaTime;
+                // The timer grows by the frame's game time, so scroll distance follows game time.
+                Instance.bgTimer += Time.deltaTime;
 
             }
             else
             {
-                Instance.bgTimer += Time.fixedDeltaTime / 10;
+                Instance.bgTimer += Time.deltaTime / 10;
             }
 
             // Each offset wraps at a whole number: back at 1, front at 20, ground at 30. With

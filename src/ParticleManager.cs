@@ -26,7 +26,7 @@ public class ParticleManager : MonoBehaviour
     void Start()
     {
         // Rebuilt from Pooler's children, replacing any inspector assignment. A child with no
-        // ParticleSystem leaves a null entry.
+        // ParticleSystem leaves a null entry, which the methods below skip.
         Particles = new ParticleSystem[Pooler.childCount];
         for (int i = 0; i < Pooler.childCount; i++)
         {
@@ -43,7 +43,7 @@ public class ParticleManager : MonoBehaviour
         // left running.
         for (int i = 0; i < Particles.Length; i++)
         {
-            if(!Particles[i].IsAlive())
+            if(Particles[i] != null && !Particles[i].IsAlive())
             {
                 Particles[i].gameObject.SetActive(false);
             }
@@ -57,7 +57,7 @@ public class ParticleManager : MonoBehaviour
     {
         for (int i = 0; i < Particles.Length; i++)
         {
-            if (!Particles[i].IsAlive())
+            if (Particles[i] != null && !Particles[i].IsAlive())
             {
                 Particles[i].gameObject.SetActive(false);
             }

@@ -63,7 +63,10 @@ public sealed class PoolManager : MonoBehaviour
                     foreach (var go in AllPoolObjects)
                     {
                         if (go == null)
+                        {
+                            i++;
                             continue;
+                        }
                         Pool = new QueuePool<GameObject>(() => Instantiate(go), IndividualPoolSizes[i]);
                         Pool.CreateInstance(ref StoredPoolObjects, transform); //Creating instance of particular pool separate from other pools
                         i++;
@@ -91,7 +94,10 @@ public sealed class PoolManager : MonoBehaviour
                     foreach (var goo in AllPoolObjects)
                     {
                         if (goo == null)
+                        {
+                            i++;
                             continue;
+                        }
                         Pool = new ListPool<GameObject>(() => Instantiate(goo), IndividualPoolSizes[i], (go) => go.activeInHierarchy, isExpandable);
                         Pool.CreateInstance(ref StoredPoolObjects, transform); //Creating instance of particular pool separate from other pools
                         i++;
@@ -107,7 +113,7 @@ public sealed class PoolManager : MonoBehaviour
 
     public GameObject GetPoolObjectByIndex(int index)
     {
-        if (index % StoredPoolObjects.Count > StoredPoolObjects.Count)
+        if (index >= AllPoolObjects.Count)
         {
             return null;
         }
@@ -128,8 +134,8 @@ public sealed class PoolManager : MonoBehaviour
     public GameObject GetPoolObjectByName(string name)
     {
         int count = StoredPoolObjects.Count;
-        Pool.GetPool(() => Instantiate(AllPoolObjects.Find(goo => goo.name.Equals(name))));
-        var returnObj = Pool.GetInstance(AllPoolObjects.Find(goo => goo.name.Equals(name)), StoredPoolObjects, ref StoredPoolObjects);
+        Pool.GetPool(() => Instantiate(AllPoolObjects.Find(goo => goo != null && goo.name.Equals(name))));
+        var returnObj = Pool.GetInstance(AllPoolObjects.Find(goo => goo != null && goo.name.Equals(name)), StoredPoolObjects, ref StoredPoolObjects);
         if (returnObj == null)
         {
             return null;
@@ -145,6 +151,10 @@ public sealed class PoolManager : MonoBehaviour
     public void GetObjectFrom()
     {
         GameObject res = GetPoolObjectByName("Sphere");
+        if (res == null)
+        {
+            return;
+        }
         res.transform.SetParent(this.transform, false);
         res.SetActive(true);
 
