@@ -183,13 +183,14 @@ public class BGScrollManager : MonoBehaviour
 
             if (!slowDown)
             {
-                // The timer grows by the frame's game time, so scroll distance follows game time.
-                Instance.bgTimer += Time.deltaTime;
+                // The timer grows by the frame's real time, so scroll distance does not follow the
+                // number of frames drawn.
+                Instance.bgTimer += Time.unscaledDeltaTime;
 
             }
             else
             {
-                Instance.bgTimer += Time.deltaTime / 10;
+                Instance.bgTimer += Time.unscaledDeltaTime / 10;
             }
 
             // Each offset wraps at a whole number: back at 1, front at 20, ground at 30. With

@@ -11,6 +11,7 @@ namespace UnityEngine
         public static float time => (float)now;
         public static float deltaTime => inFixedStep ? fixedDeltaTime : scaledDelta;
         public static float unscaledTime { get; private set; }
+        public static float unscaledDeltaTime => FrameTime;
         public static float fixedDeltaTime { get; set; } = FrameTime;
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
