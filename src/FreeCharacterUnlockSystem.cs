@@ -33,7 +33,12 @@ public class FreeCharacterUnlockSystem : MonoBehaviour
 
     private void GameEventManager_ResetFreeCharacterCollectionItems()
     {
+        collectedCount = 0;
         PopulateLockedCharacters();
+        for (int i = 0; i < specialCoins.Length; i++)
+        {
+            Destroy(specialCoins[i].transform.parent.gameObject);
+        }
         Intialize();
         SetRandomLockCharacter();
         ResetCharectorUnlockUI();

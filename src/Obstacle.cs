@@ -39,6 +39,7 @@ public class Obstacle : MonoBehaviour {
 	/// </summary>
 	void OnEnable () {
 		GameEventManager.DisablePowerUpEvent += GameEventManager_DisablePowerUpEvent;
+		GameEventManager.FireStickPowerupApplied += GameEventManager_FireStickPowerupApplied;
 		if (GetComponent<BoxCollider2D>()) {
 			GetComponent<BoxCollider2D> ().enabled = true;
 		}
@@ -66,10 +67,11 @@ public class Obstacle : MonoBehaviour {
 	}
 	void OnDisable () {
 		GameEventManager.DisablePowerUpEvent -= GameEventManager_DisablePowerUpEvent;
+		GameEventManager.FireStickPowerupApplied -= GameEventManager_FireStickPowerupApplied;
 		SetState(EnemyState.InActive);
 	}
 
-	void GameEventManager_FireStickPowerupApplied()
+	void GameEventManager_FireStickPowerupApplied(string go, Vector3 pos)
 	{
 		if(!isFireStickAffect && isMoving)
 		{
@@ -185,7 +187,7 @@ public class Obstacle : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D (Collider2D other) {
-		if(stats.obstacleName=="big1")
+		if(stats.obstacleName=="big1" && other.gameObject.CompareTag ("MainCamera"))
 		{
 			GameData.SherekhanAvoided++;
 			PlayerPrefs.SetInt("Sherekhanvoidcount", GameData.SherekhanAvoided);

@@ -441,8 +441,9 @@ public class ObstaclesManager : MonoBehaviour {
             fruitsQueue[i].SetActive(false);
         }
         EnemyList.Clear();
+        EnemyList.AddRange(enemyBrackets[0]);
         for (int i = 0; i < EnemyList.Count; i++) {
-            EnemyListPosition.Add(EnemyList[i], 10);
+            EnemyListPosition[EnemyList[i]] = 10;
         }
     }
 

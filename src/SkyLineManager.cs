@@ -119,6 +119,9 @@ public class SkyLineManager : MonoBehaviour
     {
         noOfBlankplatforms = 3;
         pfCount = 0;
+        nextSpecialItemDistance = 100;
+        nextPowerupPosition = 50;
+        lastUpdatedCoverRun = 0;
         nextPosBottom = nexPosMid = nextPosTop = startPosBottom;
 
         bottomSequence.Clear();
@@ -654,7 +657,7 @@ public class SkyLineManager : MonoBehaviour
         if (GameData.coveredRun >= nextPowerupPosition)
         {
             nextPowerupPosition += 40;
-            int val = Random.Range(0, 3);
+            int val = Random.Range(0, 4);
 
             if (val == 1 && recycledObjectDown.gameObject.activeInHierarchy)
             {
@@ -674,7 +677,7 @@ public class SkyLineManager : MonoBehaviour
         // (integer division).
         if (GameData.coveredRun >= nextSpecialItemDistance/2)
         {
-            int val = Random.Range(0, 3);
+            int val = Random.Range(0, 4);
             if (val == 1 && recycledObjectDown.gameObject.activeInHierarchy)
             {
                 obstCreater.CreatePowerUp(recycledObjectDown.transform.position.x, ObstacleHeight.Bottom, pfCount, false);

@@ -739,7 +739,7 @@ public class TrophiesManager : MonoBehaviour
         {
             case 1:
                 #region LEVEL 1    
-                if (PlayerPrefs.GetInt("Help") == 1)
+                if (PlayerPrefs.GetInt("Help") == 1 && PlayerPrefs.GetInt("Task1") == 0)
                 {
                     isTask1completed = true;
                     PlayerPrefs.SetInt("Task1", 1);

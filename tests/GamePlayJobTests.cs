@@ -100,6 +100,24 @@ public class GamePlayJobTests : HostTest
         Assert.NotEqual(sky, Camera.main.backgroundColor);
         Assert.False(Shown("MenuPlatform1"));
         Assert.True(GameObject.Find("Milestone").transform.position.x > milestone);
+
+        // Items and the companion pickup are laid on every level, the top one too (taken away as
+        // they come; a fast runner for a short test).
+        GameObject companion = Obstacles.gameObject.GetComponentsInChildren<Collectibles>(true).Single().gameObject;
+        bool topItem = false, topCompanion = false;
+        for (int i = 0; i < 20000 && !(topItem && topCompanion); i++)
+        {
+            Runner.playerSpeed = 100;
+            Runner.playerHealth = 100;
+            foreach (GameObject g in Obstacles.spwanPowerUps.Append(companion).Where(g => g.activeSelf))
+            {
+                topItem |= g != companion && g.transform.position.y > 1;
+                topCompanion |= g == companion && g.transform.position.y > 1;
+                g.SetActive(false);
+            }
+            Engine.Frame();
+        }
+        Assert.True(topItem && topCompanion);
     }
 
     [Fact]
@@ -210,13 +228,19 @@ public class GamePlayJobTests : HostTest
         Assert.Equal(PowerupTypes.FireStick, Runner.GetCurrentPowerUp());
         int avoided = GameData.avoidedObstacles;
         GameObject walker = Enemy(1, 5);
+        // One on the level above, near enough to walk, turns and runs off when the stick meets the first.
+        GameObject fleeing = Put(Obstacles.spawnedEnemyLists[2].First(g => !g.activeSelf), 12, -0.5f);
+        fleeing.name = "2";
+        float x = fleeing.transform.position.x;
         Run("wait 1");
         Assert.False(walker.activeSelf);
         Assert.Equal(avoided + 1, GameData.avoidedObstacles);
         Assert.Equal(100, Runner.playerHealth);
+        Assert.True(fleeing.transform.position.x > x + 5);
         Run("wait 14");
         Assert.Equal(PowerupTypes.None, Runner.GetCurrentPowerUp());
         Assert.False(Obstacles.spwanPowerUps[0].activeSelf);
+        Assert.False(fleeing.activeSelf);
 
         Put(Pooled<Collectibles>(), 2);
         Run("wait 0.5");

@@ -335,7 +335,9 @@ public static class GamePlayScene
         s.health = health;
         s.damageDealt = 1;
         s.obstacleName = name;
-        Add<Obstacle>(o).stats = s;
+        Obstacle obstacle = Add<Obstacle>(o);
+        obstacle.stats = s;
+        obstacle.isMoving = type != EnemyType.Static;
         Animator anim = Add<Animator>(o);
         if (tag == Constants.TAG_MOVING)
         {
