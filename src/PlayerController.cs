@@ -113,6 +113,8 @@ public class PlayerController : MonoBehaviour
 
     private Animator sharekhanAnim;
 
+    private bool isSlowedDown;
+
     public Transform bulletParent;
 
     public Animator playerAnim;
@@ -136,6 +138,8 @@ public class PlayerController : MonoBehaviour
 
     void OnDisable()
     {
+        // Deactivating stops the slowdown coroutine before it clears this.
+        isSlowedDown = false;
         GameEventManager.GamePaused -= PauseGame;
         GameEventManager.GameResumed -= ResumeGame;
         GameEventManager.PowerUpApply -= GameEventManager_PowerUpApply;
@@ -143,7 +147,7 @@ public class PlayerController : MonoBehaviour
 
     /// <summary>
     /// Accepts any power-up type but is ignored while FireStick is active. Whatever the type, the
-    /// FireStick timer clears it after 15 ticks.
+    /// FireStick timer clears it after 15 ticks; one that comes while that timer runs takes it over.
     /// </summary>
     private void GameEventManager_PowerUpApply(PowerupTypes powerUpType)
     {
@@ -154,7 +158,8 @@ public class PlayerController : MonoBehaviour
 
         hasAnyPowerUp = true;
 
-        InvokeRepeating("FireStick",0f,1f);
+        if (!IsInvoking("FireStick"))
+            InvokeRepeating("FireStick",0f,1f);
     }
 
     /// <summary>
@@ -623,13 +628,14 @@ public class PlayerController : MonoBehaviour
     #region Input Manager
 
     /// <summary>
-    /// Revive always restarts on Bottom. ResumeGame resets speed to initialSpeed, not pauseSpeed,
-    /// and ramps every 3 s instead of 6.
+    /// Revive always restarts on Bottom at initialSpeed, not the speed saved at death (a rock's
+    /// slowdown may be in it), and ResumeGame ramps every 3 s instead of 6.
     /// </summary>
     public void SetPlayerStateOnRevive()
     {
         gameObject.transform.position = new Vector3(transform.position.x, _bottomStandingPos[currentCharacterSelected], transform.position.z);
         currentPlatformOfPlayer = PlatfromState.Bottom;
+        pauseSpeed = initialSpeed;
         ResumeGame();
     }
 
@@ -835,6 +841,7 @@ public class PlayerController : MonoBehaviour
     }
     void FadeSherkhan()
     {
+        sharekhanAnim = sherKhan.GetComponent<Animator>();
         sharekhanAnim.enabled = true;
         sharekhanAnim.speed = 0.5f;
         sharekhanAnim.Play("Sherkhan_Transition");
@@ -850,7 +857,7 @@ public class PlayerController : MonoBehaviour
 
     void ResumeGame()
     {
-        playerSpeed = initialSpeed;
+        playerSpeed = pauseSpeed;
         InvokeRepeating("Speed", 2, 3);
     }
 
@@ -924,7 +931,8 @@ public class PlayerController : MonoBehaviour
             }
 
             playerAnim.Play("Stumble");
-            StartCoroutine(SlowDownPlayerTemporarily());
+            if (!isSlowedDown)
+                StartCoroutine(SlowDownPlayerTemporarily());
             if (PlayerPrefs.GetInt("P_ID") == 2)
             {
                 // Runs before hitByRock is set, so for character 2 the first rock only brings
@@ -985,6 +993,7 @@ public class PlayerController : MonoBehaviour
             {
                 // A rock hit ends FireStick early instead of waiting for the 15 ticks.
                 CancelInvoke("FireStick");
+                time = 0;
                 GameEventManager.TriggerDisablePowerUp(currentPowerUp);
                 currentPowerUp = PowerupTypes.None;
             }
@@ -1083,11 +1092,12 @@ public class PlayerController : MonoBehaviour
 
     /// <summary>
     /// Saves the speed, runs 3 slower for 1.5 s, then restores the saved value. Any ramp step taken
-    /// in the meantime is lost: 6.5 → 3.5 → 6.5.
+    /// in the meantime is lost: 6.5 → 3.5 → 6.5. A rock hit in those 1.5 s starts no second one.
     /// </summary>
     IEnumerator SlowDownPlayerTemporarily()
     {
 
+        isSlowedDown = true;
         float temp = playerSpeed;
         playerSpeed -= 3;
         BGScrollManager.Instance.SlowDownBGs();
@@ -1095,6 +1105,7 @@ public class PlayerController : MonoBehaviour
         yield return wait;
 
         playerSpeed = temp;
+        isSlowedDown = false;
         BGScrollManager.Instance.SpeedUpBGs();
     }
 

@@ -138,16 +138,21 @@ public class GamePlayJobTests : HostTest
         Assert.True(GameData.avoidedObstacles > avoided);
         Assert.True(PlayerPrefs.GetInt("Sherekhanvoidcount") > 5);
 
-        Runner.playerHealth = 3;
+        Runner.playerHealth = 4;
         Enemy(1, 2);
         Run("wait 0.5");
-        Assert.Equal(2, Runner.playerHealth);
+        Assert.Equal(3, Runner.playerHealth);
         float speed = Runner.playerSpeed;
         Enemy(0, 2);
         Run("wait 0.5");
-        Assert.Equal(1, Runner.playerHealth);
+        Assert.Equal(2, Runner.playerHealth);
         Assert.Equal("Stumble", Runner.playerAnim.CurrentState);
         Assert.True(Runner.playerSpeed < speed);
+        // A second rock while slowed down: the speed still comes back.
+        Enemy(0, 2);
+        Run("wait 3");
+        Assert.Equal(1, Runner.playerHealth);
+        Assert.True(Runner.playerSpeed >= speed);
         Enemy(0, 2);
         Run("wait 0.5");
         Assert.False(Runner.gameObject.activeSelf);
@@ -217,15 +222,26 @@ public class GamePlayJobTests : HostTest
         Run("wait 14");
         Assert.Equal(PowerupTypes.None, Runner.GetCurrentPowerUp());
         Assert.False(Obstacles.spwanPowerUps[0].activeSelf);
+        // A rock ends FireStick early.
+        Put(Obstacles.spwanPowerUps[0], 2);
+        Run("wait 5");
+        Enemy(0, 2);
+        Run("wait 0.5");
+        Assert.Equal(PowerupTypes.None, Runner.GetCurrentPowerUp());
 
+        // A companion pickup, and a second one 5 s later: both end 15 s after the first.
         Put(Pooled<Collectibles>(), 2);
         Run("wait 0.5");
         Assert.True(GameData.ISBagheeraPowerupCollected);
         int health = Runner.playerHealth;
         Enemy(0, 2);
-        Run("wait 0.5");
+        Run("wait 4.5");
         Assert.Equal(health, Runner.playerHealth);
-        Run("wait 15");
+        Put(Pooled<Collectibles>(), 2);
+        Run("wait 7");
+        Assert.NotEqual(PowerupTypes.None, Runner.GetCurrentPowerUp());
+        Run("wait 4");
+        Assert.Equal(PowerupTypes.None, Runner.GetCurrentPowerUp());
         Assert.False(GameData.ISBagheeraPowerupCollected);
     }
 
@@ -264,6 +280,7 @@ public class GamePlayJobTests : HostTest
         Assert.Contains("I survived " + GameData.actualScore + " meters", output.ToString());
         Run("press ReviveBtn click");
         Assert.True(Runner.gameObject.activeSelf && Shown("HudPanel") && GameData.isplayerRevived);
+        Assert.Equal(Runner.initialSpeed, Runner.playerSpeed);
         Assert.DoesNotContain(Obstacles.spawnedEnemyLists.SelectMany(l => l), e => e.activeSelf && e.transform.position.x > X - 10);
         Run("wait 3");
         Die();
@@ -284,7 +301,8 @@ public class GamePlayJobTests : HostTest
     public void Job15_PauseStopsTheRunAndListsTheTasksUntilResumed()
     {
         Play();
-        Run("wait 2");
+        Until(() => Runner.playerSpeed > Runner.initialSpeed);
+        float speed = Runner.playerSpeed;
         Run("press PauseBtn click");
         Assert.True(Shown("PausePanel"));
         TrophiesManager trophies = Object.FindObjectOfType<TrophiesManager>();
@@ -294,6 +312,7 @@ public class GamePlayJobTests : HostTest
         Run("wait 1");
         Assert.Equal(x, X);
         Run("press ResumeBtn click");
+        Assert.Equal(speed, Runner.playerSpeed);
         Run("wait 1");
         Assert.True(X > x + 3);
         Assert.False(Shown("PausePanel"));
