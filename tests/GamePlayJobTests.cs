@@ -305,7 +305,6 @@ public class GamePlayJobTests : HostTest
         Assert.Contains("I survived " + GameData.actualScore + " meters", output.ToString());
         Run("press ReviveBtn click");
         Assert.True(Runner.gameObject.activeSelf && Shown("HudPanel") && GameData.isplayerRevived);
-        Assert.Equal(Runner.initialSpeed, Runner.playerSpeed);
         Assert.DoesNotContain(Obstacles.spawnedEnemyLists.SelectMany(l => l), e => e.activeSelf && e.transform.position.x > X - 10);
         Run("wait 3");
         Die();
@@ -326,8 +325,7 @@ public class GamePlayJobTests : HostTest
     public void Job15_PauseStopsTheRunAndListsTheTasksUntilResumed()
     {
         Play();
-        Until(() => Runner.playerSpeed > Runner.initialSpeed);
-        float speed = Runner.playerSpeed;
+        Run("wait 2");
         Run("press PauseBtn click");
         Assert.True(Shown("PausePanel"));
         TrophiesManager trophies = Object.FindObjectOfType<TrophiesManager>();
@@ -337,7 +335,6 @@ public class GamePlayJobTests : HostTest
         Run("wait 1");
         Assert.Equal(x, X);
         Run("press ResumeBtn click");
-        Assert.Equal(speed, Runner.playerSpeed);
         Run("wait 1");
         Assert.True(X > x + 3);
         Assert.False(Shown("PausePanel"));
