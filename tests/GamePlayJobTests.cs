@@ -243,7 +243,10 @@ public class GamePlayJobTests : HostTest
         Assert.Equal(avoided + 1, GameData.avoidedObstacles);
         Assert.Equal(100, Runner.playerHealth);
         Assert.True(fleeing.transform.position.x > x + 5);
-        Run("wait 14");
+        // Checked in the frame the power-up ends, before the run can spawn the hidden one again.
+        Run("wait 13");
+        for (int i = 0; i < 120 && Runner.GetCurrentPowerUp() != PowerupTypes.None; i++)
+            Run("frames 1");
         Assert.Equal(PowerupTypes.None, Runner.GetCurrentPowerUp());
         Assert.False(Obstacles.spwanPowerUps[0].activeSelf);
         Assert.False(fleeing.activeSelf);
