@@ -59,7 +59,7 @@ namespace WelraVia.ZENNOTIA.Helpers
             }
         }
 
-        public T GetInstance(GameObject gooo, List<T> PoolObjects, ref List<T> StoredPoolObjects)
+        public T GetInstance(GameObject go, List<T> PoolObjects, ref List<T> StoredPoolObjects)
         {
             int inactiveObjectsChecked = StoredPoolObjects.Count;
 
@@ -68,7 +68,7 @@ namespace WelraVia.ZENNOTIA.Helpers
                 GameObject obj = thing as GameObject;
                 // Dropping the last 7 characters strips Unity's "(Clone)" suffix, so "Coin(Clone)"
                 // matches "Coin". Names shorter than 7 characters throw.
-                if (gooo.name == obj.name.Remove((obj.name.Length) - 7))
+                if (go.name == obj.name.Remove((obj.name.Length) - 7))
                 {
                     if (!useTest(thing))
                     {
@@ -86,10 +86,10 @@ namespace WelraVia.ZENNOTIA.Helpers
             }
 
             // Items made here are not parented, unlike those from CreateInstance.
-            T thing1 = produce();
-            StoredPoolObjects.Add(thing1);
+            T item = produce();
+            StoredPoolObjects.Add(item);
 
-            return thing1;
+            return item;
         }
     }
 }
