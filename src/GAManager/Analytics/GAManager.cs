@@ -43,15 +43,11 @@ namespace GAManager.Analytics
                 Debug.LogError("Analytics settings was null.");
                 return;
             }
-
-            GASettingsInfo _i = analyticsSettingsAsset.analyticsSettings;
         }
 
         void GAEventManager_OnSendGAEventInfo (int eventIndex)
         {
-            GAEventInfo _i = GetEventInfo(eventIndex);
-
-            SetAnalyticsEvent(_i);
+            SetAnalyticsEvent(GetEventInfo(eventIndex));
         }
 
         GAEventInfo GetEventInfo(int index)
