@@ -24,7 +24,7 @@ public class BGScrollManager : MonoBehaviour
     private Vector2 savedBGOffset_front;
     private Vector2 savedBGOffset_ground;
     Renderer backRenderer;
-    Renderer fronRenderer;
+    Renderer frontRenderer;
     Renderer groundRenderer;
     float backScrollSpeed = 0.01f;
     float frontScrollSpeed = 0.03f;
@@ -44,7 +44,6 @@ public class BGScrollManager : MonoBehaviour
     Vector2 offsetFront = new Vector2(0, 0);
     Vector2 offsetGround = new Vector2(0, 0);
     private Camera mainCamera;
-    float xB, xF, xG;
 
     private void OnEnable()
     {
@@ -95,7 +94,7 @@ public class BGScrollManager : MonoBehaviour
 
         Instance.backRenderer = Instance.backLayer.transform.GetComponent<MeshRenderer>();
         Instance.savedBGOffset_back = new Vector2(0.5f, 0);
-        Instance.fronRenderer = Instance.frontLayer.transform.GetComponent<MeshRenderer>();
+        Instance.frontRenderer = Instance.frontLayer.transform.GetComponent<MeshRenderer>();
         Instance.savedBGOffset_front = new Vector2(0.25f, 0);
         Instance.groundRenderer = Instance.groundLayer.transform.GetComponent<MeshRenderer>();
         Instance.savedBGOffset_ground = Vector2.zero;
@@ -107,7 +106,7 @@ public class BGScrollManager : MonoBehaviour
         Instance.nextColor_ground = colorListGround[colorIndex + 1];
         Instance.backRenderer.sharedMaterial.color = Instance.nextColor_back = colorListBack[colorIndex];
         Instance.nextColor_back = colorListBack[colorIndex + 1];
-        Instance.fronRenderer.sharedMaterial.color = Instance.nextColor_front = colorListFront[colorIndex];
+        Instance.frontRenderer.sharedMaterial.color = Instance.nextColor_front = colorListFront[colorIndex];
         Instance.nextColor_front = colorListFront[colorIndex + 1];
         mainCamera.backgroundColor = Instance.nextColor_Cam = colorListCam[colorIndex];
         Instance.nextColor_Cam = colorListCam[colorIndex + 1];
@@ -173,7 +172,7 @@ public class BGScrollManager : MonoBehaviour
             // sharedMaterial changes every renderer that uses the material.
             Instance.groundRenderer.sharedMaterial.color = Color.Lerp(Instance.groundRenderer.sharedMaterial.color, Instance.nextColor_ground, colorChangespeed * Time.deltaTime);
             Instance.backRenderer.sharedMaterial.color = Color.Lerp(Instance.backRenderer.sharedMaterial.color, Instance.nextColor_back, colorChangespeed * Time.deltaTime);
-            Instance.fronRenderer.sharedMaterial.color = Color.Lerp(Instance.fronRenderer.sharedMaterial.color, Instance.nextColor_front, colorChangespeed * Time.deltaTime);
+            Instance.frontRenderer.sharedMaterial.color = Color.Lerp(Instance.frontRenderer.sharedMaterial.color, Instance.nextColor_front, colorChangespeed * Time.deltaTime);
             mainCamera.backgroundColor = Color.Lerp(mainCamera.backgroundColor, nextColor_Cam, colorChangespeed * Time.deltaTime);
         }
 
@@ -196,25 +195,21 @@ public class BGScrollManager : MonoBehaviour
             // Each offset wraps at a whole number: back at 1, front at 20, ground at 30. With
             // bgTimer 100 this gives back 0, front 3.0 and ground 6.8. Only x scrolls; y keeps the
             // saved start value.
-            xB = Mathf.Repeat(Instance.bgTimer * Instance.backScrollSpeed, 1f);
+            offsetBack.x = Mathf.Repeat(Instance.bgTimer * Instance.backScrollSpeed, 1f);
 
-            offsetBack.x = xB;
             offsetBack.y = Instance.savedBGOffset_back.y;
 
             Instance.backRenderer.sharedMaterial.SetTextureOffset("_MainTex", offsetBack);
 
 
-            xF = Mathf.Repeat(Instance.bgTimer * Instance.frontScrollSpeed, 20);
-
-            offsetFront.x = xF;
+            offsetFront.x = Mathf.Repeat(Instance.bgTimer * Instance.frontScrollSpeed, 20);
 
             offsetFront.y = Instance.savedBGOffset_front.y;
 
-            Instance.fronRenderer.sharedMaterial.SetTextureOffset("_MainTex", offsetFront);
+            Instance.frontRenderer.sharedMaterial.SetTextureOffset("_MainTex", offsetFront);
 
-            xG = Mathf.Repeat(Instance.bgTimer * Instance.groundScrollSpeed, 30);
+            offsetGround.x = Mathf.Repeat(Instance.bgTimer * Instance.groundScrollSpeed, 30);
 
-            offsetGround.x = xG;
             offsetGround.y = Instance.savedBGOffset_ground.y;
 
 
@@ -246,7 +241,7 @@ public class BGScrollManager : MonoBehaviour
 
         Instance.groundRenderer.sharedMaterial.SetTextureOffset("_MainTex", Instance.savedBGOffset_ground);
         Instance.backRenderer.sharedMaterial.SetTextureOffset("_MainTex", Instance.savedBGOffset_back);
-        Instance.fronRenderer.sharedMaterial.SetTextureOffset("_MainTex", Instance.savedBGOffset_front);
+        Instance.frontRenderer.sharedMaterial.SetTextureOffset("_MainTex", Instance.savedBGOffset_front);
         Instance.isGameRunning = true;
         mainCamera.backgroundColor = lastCamcolor;
         transform.position = new Vector3(mainCamera.transform.position.x, 0, -10);
