@@ -1098,13 +1098,13 @@ public class PlayerController : MonoBehaviour
     {
 
         isSlowedDown = true;
-        float temp = playerSpeed;
+        float savedSpeed = playerSpeed;
         playerSpeed -= 3;
         BGScrollManager.Instance.SlowDownBGs();
 
         yield return wait;
 
-        playerSpeed = temp;
+        playerSpeed = savedSpeed;
         isSlowedDown = false;
         BGScrollManager.Instance.SpeedUpBGs();
     }
