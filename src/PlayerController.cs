@@ -295,9 +295,9 @@ public class PlayerController : MonoBehaviour
                     {
                         if (lastCoveredDistance > 0)
                         {
-                            int tempDiff = GameData.coveredRun - lastCoveredDistance;
+                            int distanceGain = GameData.coveredRun - lastCoveredDistance;
                             lastCoveredDistance = GameData.coveredRun;
-                            GameData.actualScore += tempDiff;
+                            GameData.actualScore += distanceGain;
                         }
                         else
                         {
