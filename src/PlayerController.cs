@@ -510,21 +510,21 @@ public class PlayerController : MonoBehaviour
 
                 // Only Bottom and Mid replace this default, and swipes request Up only from those
                 // two.
-                float upPos = _bottomStandingPos[currentCharacterSelected];
+                float targetY = _bottomStandingPos[currentCharacterSelected];
 
                 if (currentPlatformOfPlayer == PlatfromState.Bottom)
                 {
-                    upPos = _midStandingPos[currentCharacterSelected];
+                    targetY = _midStandingPos[currentCharacterSelected];
                     playerAnim.Play("Jump");
                 }
                 else if (currentPlatformOfPlayer == PlatfromState.Mid)
                 {
-                    upPos = _topStandingPos[currentCharacterSelected];
+                    targetY = _topStandingPos[currentCharacterSelected];
                     playerAnim.Play("Jump");
                 }
 
                 startPos = transform.position;
-                targetPos = new Vector3(transform.position.x, upPos, transform.position.z);
+                targetPos = new Vector3(transform.position.x, targetY, transform.position.z);
                 totalDistance = Vector3.Distance(transform.position, targetPos);
                 startTime = Time.time;
 
@@ -533,10 +533,10 @@ public class PlayerController : MonoBehaviour
             case PlayerState.Down:
                 // From Bottom the target stays the bottom height, which pulls a drifted player
                 // back onto it.
-                upPos = _bottomStandingPos[currentCharacterSelected];
+                targetY = _bottomStandingPos[currentCharacterSelected];
                 if (currentPlatformOfPlayer == PlatfromState.Mid)
                 {
-                    upPos = _bottomStandingPos[currentCharacterSelected];
+                    targetY = _bottomStandingPos[currentCharacterSelected];
                     playerAnim.Play("Drop down");
                     
                     if (GameData.IsSoundOn)
@@ -561,11 +561,11 @@ public class PlayerController : MonoBehaviour
                     // otherwise fall to Bottom.
                     if (IsMiddleAvailable())
                     {
-                        upPos = _midStandingPos[currentCharacterSelected];
+                        targetY = _midStandingPos[currentCharacterSelected];
                     }
                     else
                     {
-                        upPos = _bottomStandingPos[currentCharacterSelected];
+                        targetY = _bottomStandingPos[currentCharacterSelected];
                     }
                     playerAnim.Play("Drop down");
                     if (GameData.IsSoundOn)
@@ -587,7 +587,7 @@ public class PlayerController : MonoBehaviour
                 }
 
                 startPos = transform.position;
-                targetPos = new Vector3(transform.position.x, upPos, transform.position.z);
+                targetPos = new Vector3(transform.position.x, targetY, transform.position.z);
                 totalDistance = Vector3.Distance(transform.position, targetPos);
                 startTime = Time.time;
                 break;
