@@ -969,10 +969,10 @@ public class PlayerController : MonoBehaviour
 
                 GameEventManager.TriggerGameOver();
 
-                GameObject proj = PoolManager.Instance.GetPoolObjectByName("PoofFX");
-                proj.SetActive(true);
-                proj.transform.position = transform.position;
-                proj.GetComponent<ParticleSystem>().Play();
+                GameObject poofEffect = PoolManager.Instance.GetPoolObjectByName("PoofFX");
+                poofEffect.SetActive(true);
+                poofEffect.transform.position = transform.position;
+                poofEffect.GetComponent<ParticleSystem>().Play();
 
                 // Deactivating runs OnDisable and stops this object's coroutines, including the
                 // slowdown started above.
@@ -1018,10 +1018,10 @@ public class PlayerController : MonoBehaviour
             playerHealth -= other.gameObject.GetComponent<Obstacle>().stats.damageDealt;
             if (playerHealth <= 0)
             {
-                GameObject proj = PoolManager.Instance.GetPoolObjectByName("PoofFX");
-                proj.SetActive(true);
-                proj.transform.position = transform.position;
-                proj.GetComponent<ParticleSystem>().Play();
+                GameObject poofEffect = PoolManager.Instance.GetPoolObjectByName("PoofFX");
+                poofEffect.SetActive(true);
+                poofEffect.transform.position = transform.position;
+                poofEffect.GetComponent<ParticleSystem>().Play();
 
                 // SetActive(false) doesn't leave this method; the hit event, sound, Died state and
                 // game over below still run.
@@ -1033,10 +1033,10 @@ public class PlayerController : MonoBehaviour
                 // removes it; health 4 survives every hit.
                 if (other.gameObject.GetComponent<Obstacle>().stats.health - Player.playerCharacter.playerAttack <= 0)
                 {
-                    GameObject proj = PoolManager.Instance.GetPoolObjectByName("SmallPoofFX");
-                    proj.SetActive(true);
-                    proj.transform.position = other.transform.position;
-                    proj.GetComponent<ParticleSystem>().Play();
+                    GameObject poofEffect = PoolManager.Instance.GetPoolObjectByName("SmallPoofFX");
+                    poofEffect.SetActive(true);
+                    poofEffect.transform.position = other.transform.position;
+                    poofEffect.GetComponent<ParticleSystem>().Play();
 
                     other.gameObject.SetActive(false);
                 }
