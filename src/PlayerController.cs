@@ -816,10 +816,10 @@ public class PlayerController : MonoBehaviour
 
     public void PlayerStart()
     {
-        DelayPlayerSetart();
+        DelayPlayerStart();
     }
 
-    void DelayPlayerSetart()
+    void DelayPlayerStart()
     {
         isGamerunning = true;
 
