@@ -38,7 +38,7 @@ public class SkyLineManager : MonoBehaviour
     /// <summary>
     /// Next position for each platform type
     /// </summary>
-    private Vector3 nextPosBottom, nexPosMid, nextPosTop;
+    private Vector3 nextPosBottom, nextPosMid, nextPosTop;
     /// <summary>
     /// Queue for each platform type
     /// </summary>
@@ -108,7 +108,7 @@ public class SkyLineManager : MonoBehaviour
             topPlatformerQueue.Enqueue(pfTop.GetComponent<Platform>());
         }
 
-        nextPosBottom = nexPosMid = nextPosTop = startPosBottom;
+        nextPosBottom = nextPosMid = nextPosTop = startPosBottom;
         PrepareSequenceForObstacle();
     }
     /// <summary>
@@ -122,7 +122,7 @@ public class SkyLineManager : MonoBehaviour
         nextSpecialItemDistance = 100;
         nextPowerupPosition = 50;
         lastUpdatedCoverRun = 0;
-        nextPosBottom = nexPosMid = nextPosTop = startPosBottom;
+        nextPosBottom = nextPosMid = nextPosTop = startPosBottom;
 
         bottomSequence.Clear();
         midSequence.Clear();
@@ -490,13 +490,13 @@ public class SkyLineManager : MonoBehaviour
         recycledObjectMid.parent = transform;
 
         // set the position of the recycled platform
-        Vector3 pos1 = nexPosMid;
+        Vector3 pos1 = nextPosMid;
         pos1.x += midColliderCol.size.x * recycledObjectMid.localScale.x / 2;
         pos1.y = _midY;
         pos1.z = _midZ;
 
         recycledObjectMid.localPosition = pos1;
-        nexPosMid.x += midColliderCol.size.x * recycledObjectMid.localScale.x;
+        nextPosMid.x += midColliderCol.size.x * recycledObjectMid.localScale.x;
 
 
         // A result of 10 matches no case, so the left, mid and right children keep whatever state
