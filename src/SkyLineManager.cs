@@ -93,16 +93,16 @@ public class SkyLineManager : MonoBehaviour
         //spawn bottom platform
         for (int i = 0; i < numberOfObjects; i++)
         {
-            Transform pfBottom = Instantiate(bottomPlatform) as Transform;
+            Transform pfBottom = Instantiate(bottomPlatform);
             bottomPlatformQueue.Enqueue(pfBottom);
 
             bottomCollider.Enqueue(pfBottom.GetComponent<BoxCollider2D>());
-            Transform pfMid = Instantiate(midPlatform) as Transform;
+            Transform pfMid = Instantiate(midPlatform);
             midPlatformQueue.Enqueue(pfMid);
             midCollider.Enqueue(pfMid.GetComponent<BoxCollider2D>());
             midPlatformerQueue.Enqueue(pfMid.GetComponent<Platform>());
 
-            Transform pfTop = Instantiate(topPlatform) as Transform;
+            Transform pfTop = Instantiate(topPlatform);
             topPlatformQueue.Enqueue(pfTop);
             topCollider.Enqueue(pfTop.GetComponent<BoxCollider2D>());
             topPlatformerQueue.Enqueue(pfTop.GetComponent<Platform>());
