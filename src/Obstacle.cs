@@ -27,7 +27,7 @@ public class Obstacle : MonoBehaviour {
 	private EnemyState m_eCurrentState;
 	private EnemyState m_ePrevState;
 
-	WaitForSeconds wait1 = new WaitForSeconds(0.05f);
+	WaitForSeconds deactivationWait = new WaitForSeconds(0.05f);
 	WaitForSeconds wait2 = new WaitForSeconds(0.05f);
 	WaitForSeconds wait3 = new WaitForSeconds(0.05f);
 	WaitForSeconds wait4 = new WaitForSeconds(0.05f);
@@ -176,7 +176,7 @@ public class Obstacle : MonoBehaviour {
 		this.GetComponent<BoxCollider2D>().enabled = false;
 		spriteRenderer.enabled = false;
 		
-		yield return wait1;
+		yield return deactivationWait;
 
 		spriteRenderer.enabled = true;
 
