@@ -295,7 +295,7 @@ public class ObstaclesManager : MonoBehaviour {
         specialItem.transform.parent.position = new Vector3(xPos, posY, 0f);
     }
 
-    public void PlaceCollectibles(float xPos, ObstacleHeight height, int blocksMovedn) {
+    public void PlaceCollectibles(float xPos, ObstacleHeight height, int blocksMoved) {
         switch (height) {
         case ObstacleHeight.Bottom:
             posY = bottomCollectibleposY;
