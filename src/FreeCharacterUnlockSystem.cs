@@ -39,7 +39,7 @@ public class FreeCharacterUnlockSystem : MonoBehaviour
         {
             Destroy(specialCoins[i].transform.parent.gameObject);
         }
-        Intialize();
+        Initialize();
         SetRandomLockCharacter();
         ResetCharectorUnlockUI();
     }
@@ -148,12 +148,12 @@ public class FreeCharacterUnlockSystem : MonoBehaviour
         _instance = this;
         collectedCount = 0;
         PopulateLockedCharacters();
-        Intialize();
+        Initialize();
         currentSpecialCoin = specialCoins[0];
 
     }
 
-    void Intialize()
+    void Initialize()
     {
         specialCoins = new SpecialCoinForUnlock[4];
         GameObject[] obj = Resources.LoadAll<GameObject>("Prefab/FreeCharacterCollectables 2/Char_1/");
