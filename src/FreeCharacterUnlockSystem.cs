@@ -41,9 +41,9 @@ public class FreeCharacterUnlockSystem : MonoBehaviour
         }
         Initialize();
         SetRandomLockCharacter();
-        ResetCharectorUnlockUI();
+        ResetCharacterUnlockUI();
     }
-    void ResetCharectorUnlockUI()
+    void ResetCharacterUnlockUI()
     {
         Debug.Log("UI Reset");
         Special.SetActive(false);
