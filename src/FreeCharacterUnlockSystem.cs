@@ -206,7 +206,7 @@ public class FreeCharacterUnlockSystem : MonoBehaviour
 
     void PopulateLockedCharacters()
     {
-        List<int> collected_Characters = new List<int>();
+        List<int> lockedCharacterIds = new List<int>();
         if (shopAssetManager != null)
         {
             if (shopAssetManager.shopItems != null)
@@ -216,13 +216,13 @@ public class FreeCharacterUnlockSystem : MonoBehaviour
                     if (PlayerPrefs.GetInt("Char_" + i) == 0)
                     {
                         Debug.Log(i +" Locked");
-                        collected_Characters.Add(i);
+                        lockedCharacterIds.Add(i);
                     }
                 }
 
-                lockedCharacters = new int[collected_Characters.Count];
+                lockedCharacters = new int[lockedCharacterIds.Count];
                 int j = 0;
-                foreach (var item in collected_Characters)
+                foreach (var item in lockedCharacterIds)
                 {
                     lockedCharacters[j] = item;
                     j++;
