@@ -9,7 +9,7 @@ public class CoinCollectSystem : MonoBehaviour
     public Transform target;
     public bool move;
     Camera mainCamera;
-    Vector3 worldPostion;
+    Vector3 worldPosition;
 
     public float smoothTime = 0.1f;
     private Vector3 velocity = Vector3.zero;
@@ -20,9 +20,9 @@ public class CoinCollectSystem : MonoBehaviour
         target = GameObject.FindGameObjectWithTag("Collecter").transform;
         // The target's localPosition is read as screen coordinates and converted once. Later
         // camera movement does not change the destination.
-        worldPostion = mainCamera.ScreenToWorldPoint(target.localPosition);
-        worldPostion.z = 0;
-        Debug.Log(worldPostion);
+        worldPosition = mainCamera.ScreenToWorldPoint(target.localPosition);
+        worldPosition.z = 0;
+        Debug.Log(worldPosition);
 
     }
 
@@ -33,7 +33,7 @@ public class CoinCollectSystem : MonoBehaviour
             Debug.Log(this.transform.parent.position);
             // This moves the parent, not this object. A smoothTime of 0.1 s brings it close to the
             // target in a fraction of a second.
-            transform.parent.position = Vector3.SmoothDamp(transform.parent.position, worldPostion, ref velocity, smoothTime);
+            transform.parent.position = Vector3.SmoothDamp(transform.parent.position, worldPosition, ref velocity, smoothTime);
             Debug.Log(this.transform.parent.position);
         }
     }
