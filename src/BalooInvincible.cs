@@ -25,10 +25,10 @@ public class BalooInvincible : MonoBehaviour
         {
             // The pooled effect is activated and placed before Play so the particles appear where
             // the obstacle was.
-            GameObject SmallPooEffect = PoolManager.Instance.GetPoolObjectByName("SmallPoofFX");
-            SmallPooEffect.SetActive(true);
-            SmallPooEffect.transform.position = collision.transform.position;
-            SmallPooEffect.GetComponent<ParticleSystem>().Play();
+            GameObject smallPoofEffect = PoolManager.Instance.GetPoolObjectByName("SmallPoofFX");
+            smallPoofEffect.SetActive(true);
+            smallPoofEffect.transform.position = collision.transform.position;
+            smallPoofEffect.GetComponent<ParticleSystem>().Play();
             collision.gameObject.SetActive(false);
         }
         else if (collision.tag == Constants.TAG_COIN && GameData.IsSoundOn)
