@@ -22,13 +22,13 @@ public class MenuPlatfromEffect : MonoBehaviour {
 	public Vector3 initialPos ;
 	// Use this for initialization
 	void OnEnable () {
-		GameEventManager.GameStart+=StartMov;
+		GameEventManager.GameStart+=StartMove;
 		GameEventManager.RunNow+= Stop;	
 	}
 
 	void OnDisable()
 	{
-		GameEventManager.GameStart-=StartMov;
+		GameEventManager.GameStart-=StartMove;
 		GameEventManager.RunNow -= Stop;
 	}
 	void Start () {
@@ -66,7 +66,7 @@ public class MenuPlatfromEffect : MonoBehaviour {
 	/// <summary>
 	/// Starts the move.
 	/// </summary>
-	void StartMov()
+	void StartMove()
 	{
 		initialPos = transform.localPosition;
 		
