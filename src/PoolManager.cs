@@ -162,10 +162,8 @@ public sealed class PoolManager : MonoBehaviour
 
     public void BuildObject()
     {
-        GameObject goo = null;
-        AllPoolObjects.Add(goo);
-        int count = 1;
-        IndividualPoolSizes.Add(count);
+        AllPoolObjects.Add(null);
+        IndividualPoolSizes.Add(1);
 
 
     }
