@@ -230,7 +230,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     void Speed()
     {
-        if (playerSpeed <= 7f)
+        if (playerSpeed <= Constants.PLAYER_MAX_SPEED)
             playerSpeed += .5f;
     }
 
