@@ -68,8 +68,8 @@ public class PlayerController : MonoBehaviour
     private bool isFirstTime = true;
 
     private const float heightGapRoof = 2.5f;
-    private const float bottomColliderCheck1 = 1.5f;
-    private const float bottomColliderCheck2 = 4f;
+    private const float groundCheckDistance = 1.5f;
+    private const float midCheckDistance = 4f;
 
     RaycastHit2D hitInfoUp;
     RaycastHit2D hitInfoDown, hitInfoDirectBottom, hitInfoMiddle;
@@ -741,7 +741,7 @@ public class PlayerController : MonoBehaviour
 
     bool IsGroundDownSide()
     {
-        hitInfoDown = Physics2D.Raycast(transform.localPosition, -transform.up, bottomColliderCheck1, groundLayer);
+        hitInfoDown = Physics2D.Raycast(transform.localPosition, -transform.up, groundCheckDistance, groundLayer);
         if (hitInfoDown.collider != null)
         {
             // Layers 8, 9 and 10 map to Bottom, Mid and Top. A groundLayer hit on any other layer
@@ -763,7 +763,7 @@ public class PlayerController : MonoBehaviour
 
     bool IsMiddleAvailable()
     {
-        hitInfoMiddle = Physics2D.Raycast(transform.localPosition, -transform.up, bottomColliderCheck2, mid);
+        hitInfoMiddle = Physics2D.Raycast(transform.localPosition, -transform.up, midCheckDistance, mid);
         if (hitInfoMiddle.collider != null)
         {
             return true;
