@@ -39,11 +39,11 @@ public class FreeCharacterUnlockSystem : MonoBehaviour
         {
             Destroy(specialCoins[i].transform.parent.gameObject);
         }
-        Intialize();
+        Initialize();
         SetRandomLockCharacter();
-        ResetCharectorUnlockUI();
+        ResetCharacterUnlockUI();
     }
-    void ResetCharectorUnlockUI()
+    void ResetCharacterUnlockUI()
     {
         Debug.Log("UI Reset");
         Special.SetActive(false);
@@ -148,12 +148,12 @@ public class FreeCharacterUnlockSystem : MonoBehaviour
         _instance = this;
         collectedCount = 0;
         PopulateLockedCharacters();
-        Intialize();
+        Initialize();
         currentSpecialCoin = specialCoins[0];
 
     }
 
-    void Intialize()
+    void Initialize()
     {
         specialCoins = new SpecialCoinForUnlock[4];
         GameObject[] obj = Resources.LoadAll<GameObject>("Prefab/FreeCharacterCollectables 2/Char_1/");
@@ -206,7 +206,7 @@ public class FreeCharacterUnlockSystem : MonoBehaviour
 
     void PopulateLockedCharacters()
     {
-        List<int> collected_Characters = new List<int>();
+        List<int> lockedCharacterIds = new List<int>();
         if (shopAssetManager != null)
         {
             if (shopAssetManager.shopItems != null)
@@ -216,13 +216,13 @@ public class FreeCharacterUnlockSystem : MonoBehaviour
                     if (PlayerPrefs.GetInt("Char_" + i) == 0)
                     {
                         Debug.Log(i +" Locked");
-                        collected_Characters.Add(i);
+                        lockedCharacterIds.Add(i);
                     }
                 }
 
-                lockedCharacters = new int[collected_Characters.Count];
+                lockedCharacters = new int[lockedCharacterIds.Count];
                 int j = 0;
-                foreach (var item in collected_Characters)
+                foreach (var item in lockedCharacterIds)
                 {
                     lockedCharacters[j] = item;
                     j++;

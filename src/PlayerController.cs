@@ -68,8 +68,8 @@ public class PlayerController : MonoBehaviour
     private bool isFirstTime = true;
 
     private const float heightGapRoof = 2.5f;
-    private const float bottomColliderCheck1 = 1.5f;
-    private const float bottomColliderCheck2 = 4f;
+    private const float groundCheckDistance = 1.5f;
+    private const float midCheckDistance = 4f;
 
     RaycastHit2D hitInfoUp;
     RaycastHit2D hitInfoDown, hitInfoDirectBottom, hitInfoMiddle;
@@ -230,7 +230,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     void Speed()
     {
-        if (playerSpeed <= 7f)
+        if (playerSpeed <= Constants.PLAYER_MAX_SPEED)
             playerSpeed += .5f;
     }
 
@@ -295,9 +295,9 @@ public class PlayerController : MonoBehaviour
                     {
                         if (lastCoveredDistance > 0)
                         {
-                            int tempDiff = GameData.coveredRun - lastCoveredDistance;
+                            int distanceGain = GameData.coveredRun - lastCoveredDistance;
                             lastCoveredDistance = GameData.coveredRun;
-                            GameData.actualScore += tempDiff;
+                            GameData.actualScore += distanceGain;
                         }
                         else
                         {
@@ -510,21 +510,21 @@ public class PlayerController : MonoBehaviour
 
                 // Only Bottom and Mid replace this default, and swipes request Up only from those
                 // two.
-                float upPos = _bottomStandingPos[currentCharacterSelected];
+                float targetY = _bottomStandingPos[currentCharacterSelected];
 
                 if (currentPlatformOfPlayer == PlatfromState.Bottom)
                 {
-                    upPos = _midStandingPos[currentCharacterSelected];
+                    targetY = _midStandingPos[currentCharacterSelected];
                     playerAnim.Play("Jump");
                 }
                 else if (currentPlatformOfPlayer == PlatfromState.Mid)
                 {
-                    upPos = _topStandingPos[currentCharacterSelected];
+                    targetY = _topStandingPos[currentCharacterSelected];
                     playerAnim.Play("Jump");
                 }
 
                 startPos = transform.position;
-                targetPos = new Vector3(transform.position.x, upPos, transform.position.z);
+                targetPos = new Vector3(transform.position.x, targetY, transform.position.z);
                 totalDistance = Vector3.Distance(transform.position, targetPos);
                 startTime = Time.time;
 
@@ -533,10 +533,10 @@ public class PlayerController : MonoBehaviour
             case PlayerState.Down:
                 // From Bottom the target stays the bottom height, which pulls a drifted player
                 // back onto it.
-                upPos = _bottomStandingPos[currentCharacterSelected];
+                targetY = _bottomStandingPos[currentCharacterSelected];
                 if (currentPlatformOfPlayer == PlatfromState.Mid)
                 {
-                    upPos = _bottomStandingPos[currentCharacterSelected];
+                    targetY = _bottomStandingPos[currentCharacterSelected];
                     playerAnim.Play("Drop down");
                     
                     if (GameData.IsSoundOn)
@@ -561,11 +561,11 @@ public class PlayerController : MonoBehaviour
                     // otherwise fall to Bottom.
                     if (IsMiddleAvailable())
                     {
-                        upPos = _midStandingPos[currentCharacterSelected];
+                        targetY = _midStandingPos[currentCharacterSelected];
                     }
                     else
                     {
-                        upPos = _bottomStandingPos[currentCharacterSelected];
+                        targetY = _bottomStandingPos[currentCharacterSelected];
                     }
                     playerAnim.Play("Drop down");
                     if (GameData.IsSoundOn)
@@ -587,7 +587,7 @@ public class PlayerController : MonoBehaviour
                 }
 
                 startPos = transform.position;
-                targetPos = new Vector3(transform.position.x, upPos, transform.position.z);
+                targetPos = new Vector3(transform.position.x, targetY, transform.position.z);
                 totalDistance = Vector3.Distance(transform.position, targetPos);
                 startTime = Time.time;
                 break;
@@ -741,7 +741,7 @@ public class PlayerController : MonoBehaviour
 
     bool IsGroundDownSide()
     {
-        hitInfoDown = Physics2D.Raycast(transform.localPosition, -transform.up, bottomColliderCheck1, groundLayer);
+        hitInfoDown = Physics2D.Raycast(transform.localPosition, -transform.up, groundCheckDistance, groundLayer);
         if (hitInfoDown.collider != null)
         {
             // Layers 8, 9 and 10 map to Bottom, Mid and Top. A groundLayer hit on any other layer
@@ -763,7 +763,7 @@ public class PlayerController : MonoBehaviour
 
     bool IsMiddleAvailable()
     {
-        hitInfoMiddle = Physics2D.Raycast(transform.localPosition, -transform.up, bottomColliderCheck2, mid);
+        hitInfoMiddle = Physics2D.Raycast(transform.localPosition, -transform.up, midCheckDistance, mid);
         if (hitInfoMiddle.collider != null)
         {
             return true;
@@ -816,10 +816,10 @@ public class PlayerController : MonoBehaviour
 
     public void PlayerStart()
     {
-        DelayPlayerSetart();
+        DelayPlayerStart();
     }
 
-    void DelayPlayerSetart()
+    void DelayPlayerStart()
     {
         isGamerunning = true;
 
@@ -969,10 +969,10 @@ public class PlayerController : MonoBehaviour
 
                 GameEventManager.TriggerGameOver();
 
-                GameObject proj = PoolManager.Instance.GetPoolObjectByName("PoofFX");
-                proj.SetActive(true);
-                proj.transform.position = transform.position;
-                proj.GetComponent<ParticleSystem>().Play();
+                GameObject poofEffect = PoolManager.Instance.GetPoolObjectByName("PoofFX");
+                poofEffect.SetActive(true);
+                poofEffect.transform.position = transform.position;
+                poofEffect.GetComponent<ParticleSystem>().Play();
 
                 // Deactivating runs OnDisable and stops this object's coroutines, including the
                 // slowdown started above.
@@ -1018,10 +1018,10 @@ public class PlayerController : MonoBehaviour
             playerHealth -= other.gameObject.GetComponent<Obstacle>().stats.damageDealt;
             if (playerHealth <= 0)
             {
-                GameObject proj = PoolManager.Instance.GetPoolObjectByName("PoofFX");
-                proj.SetActive(true);
-                proj.transform.position = transform.position;
-                proj.GetComponent<ParticleSystem>().Play();
+                GameObject poofEffect = PoolManager.Instance.GetPoolObjectByName("PoofFX");
+                poofEffect.SetActive(true);
+                poofEffect.transform.position = transform.position;
+                poofEffect.GetComponent<ParticleSystem>().Play();
 
                 // SetActive(false) doesn't leave this method; the hit event, sound, Died state and
                 // game over below still run.
@@ -1033,10 +1033,10 @@ public class PlayerController : MonoBehaviour
                 // removes it; health 4 survives every hit.
                 if (other.gameObject.GetComponent<Obstacle>().stats.health - Player.playerCharacter.playerAttack <= 0)
                 {
-                    GameObject proj = PoolManager.Instance.GetPoolObjectByName("SmallPoofFX");
-                    proj.SetActive(true);
-                    proj.transform.position = other.transform.position;
-                    proj.GetComponent<ParticleSystem>().Play();
+                    GameObject poofEffect = PoolManager.Instance.GetPoolObjectByName("SmallPoofFX");
+                    poofEffect.SetActive(true);
+                    poofEffect.transform.position = other.transform.position;
+                    poofEffect.GetComponent<ParticleSystem>().Play();
 
                     other.gameObject.SetActive(false);
                 }
@@ -1098,13 +1098,13 @@ public class PlayerController : MonoBehaviour
     {
 
         isSlowedDown = true;
-        float temp = playerSpeed;
+        float savedSpeed = playerSpeed;
         playerSpeed -= 3;
         BGScrollManager.Instance.SlowDownBGs();
 
         yield return wait;
 
-        playerSpeed = temp;
+        playerSpeed = savedSpeed;
         isSlowedDown = false;
         BGScrollManager.Instance.SpeedUpBGs();
     }
