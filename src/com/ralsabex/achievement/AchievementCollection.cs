@@ -196,8 +196,8 @@ namespace com.ralsabex.achievement
                 int value = achievement.Value;
                 // This achievement reads its own stored counter instead of
                 // GameData.avoidedObstacles.
-                int Slidecount = PlayerPrefs.GetInt("Sherekhanvoidcount", 0);
-                if (Slidecount >= value)
+                int sherekhanAvoidCount = PlayerPrefs.GetInt("Sherekhanvoidcount", 0);
+                if (sherekhanAvoidCount >= value)
                 {
                    
                    
@@ -212,8 +212,8 @@ namespace com.ralsabex.achievement
             else if (type.Equals("Collect") && achievement.AchievementState == AchievementState.InProgress && achievement.Name == "Fruits")
             {
                 int value = achievement.Value;
-                int coinCount = PlayerPrefs.GetInt("Fruit",0);
-                if (coinCount >= value)
+                int fruitCount = PlayerPrefs.GetInt("Fruit",0);
+                if (fruitCount >= value)
                 {
 
                     CompleteAchievement(achievement);
@@ -225,8 +225,8 @@ namespace com.ralsabex.achievement
             }else if (type.Equals("Collect") && achievement.AchievementState == AchievementState.InProgress && achievement.Name == "Meat")
             {
                 int value = achievement.Value;
-               int nailCount = PlayerPrefs.GetInt("Meat",0);
-                if (nailCount >= value)
+               int meatCount = PlayerPrefs.GetInt("Meat",0);
+                if (meatCount >= value)
                 {
                    
                     CompleteAchievement(achievement);
