@@ -122,7 +122,7 @@ namespace com.ralsabex.achievement
         /// Returns the index of the first shop item whose itemName occurs within name and whose
         /// "Char_" flag is 1. Returns -1 when none match.
         /// </summary>
-        int IsCharacterUnlocked(string name)
+        int UnlockedCharacterIndex(string name)
         {
             for (int j = 0; j < shopAssetManager.shopItems.Length; j++)
             {

@@ -116,7 +116,7 @@ namespace com.ralsabex.quest
         /// whose "Char_" plus id pref equals 1, otherwise -1. The index, not the id, keys the
         /// progress prefs.
         /// </summary>
-        private int IsCharacterUnlocked(string name)
+        private int UnlockedCharacterIndex(string name)
         {
             for(int i = 0; i < shopAssetManager.shopItems.Length; i++)
             {
@@ -143,11 +143,11 @@ namespace com.ralsabex.quest
             // branch.
             string type = quest.QuestType.ToString();
             
-            int isCharUnlocked = IsCharacterUnlocked(quest.Name);
+            int unlockedCharIndex = UnlockedCharacterIndex(quest.Name);
             bool resetQuest = false;
             if (type == "Unlock")
             {
-                if (isCharUnlocked != -1 && quest.QuestState == QuestState.InProgress)
+                if (unlockedCharIndex != -1 && quest.QuestState == QuestState.InProgress)
                 {
                         CompleteQuest(quest);
                         resetQuest = true;
@@ -155,10 +155,10 @@ namespace com.ralsabex.quest
             }
             else if(type == "Avoid")
             {
-                if(isCharUnlocked != -1 && quest.QuestState == QuestState.InProgress)
+                if(unlockedCharIndex != -1 && quest.QuestState == QuestState.InProgress)
                 {
                     int enemyAvoid = quest.Value;
-                    int completedEnemyAvoid = PlayerPrefs.GetInt("CharactersEnemiesAvoided_" + isCharUnlocked, 0);
+                    int completedEnemyAvoid = PlayerPrefs.GetInt("CharactersEnemiesAvoided_" + unlockedCharIndex, 0);
 
                     if(completedEnemyAvoid >= enemyAvoid)
                     {
@@ -170,10 +170,10 @@ namespace com.ralsabex.quest
             }
             else if(type == "Collect")
             {
-                if(isCharUnlocked != -1 && quest.QuestState == QuestState.InProgress)
+                if(unlockedCharIndex != -1 && quest.QuestState == QuestState.InProgress)
                 {
                     int foodCollectNeed = quest.Value;
-                    int foodCollectCompleted = PlayerPrefs.GetInt("CharactersFoodCollected_" + isCharUnlocked, 0);
+                    int foodCollectCompleted = PlayerPrefs.GetInt("CharactersFoodCollected_" + unlockedCharIndex, 0);
 
                     if(foodCollectCompleted >= foodCollectNeed)
                     {
@@ -184,12 +184,12 @@ namespace com.ralsabex.quest
             }
             else if( type == "Reach")
             {
-                if(isCharUnlocked != -1 && quest.QuestState == QuestState.InProgress)
+                if(unlockedCharIndex != -1 && quest.QuestState == QuestState.InProgress)
                 {
                     int charDistanceReach = quest.Value;
                     // This key text must match, character for character, the key that stores
                     // distance.
-                    int charDistanceCompleted = PlayerPrefs.GetInt("CharactersDistanc_" + isCharUnlocked, 0);
+                    int charDistanceCompleted = PlayerPrefs.GetInt("CharactersDistanc_" + unlockedCharIndex, 0);
 
                     if(charDistanceCompleted >= charDistanceReach)
                     {
