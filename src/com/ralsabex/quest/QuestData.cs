@@ -162,10 +162,10 @@ namespace com.ralsabex.quest
 			// same moment share an ID. The literal reads the same in month/day and day/month
 			// order.
 			System.DateTime epoch = System.Convert.ToDateTime ("01/01/2000");
-			double secToAdd = CommonUtils.MilliSecDifference (epoch, Completed);
+			double millisSinceEpoch = CommonUtils.MilliSecDifference (epoch, Completed);
 			if (quest.Count < quest.MaxCount) {
 				string newName = quest.Name;
-				string newID = "Quest_" + secToAdd;
+				string newID = "Quest_" + millisSinceEpoch;
 				if (quest.TriggerID == null) {
 					quest.TriggerID = new List<string> ();
 				}
