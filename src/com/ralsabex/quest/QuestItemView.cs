@@ -60,8 +60,8 @@ namespace com.ralsabex.quest
         /// </summary>
         public void OnClaim(string id)
         {
-            bool listUpdated = ClaimQuest(id);
-            if (listUpdated)
+            bool claimed = ClaimQuest(id);
+            if (claimed)
             {
                 Claim.gameObject.SetActive(false);
                 HideQuest();
