@@ -109,12 +109,12 @@ namespace com.ralsabex.map
              {
                 int totalCurrency = PlayerPrefs.GetInt("Coins");
                 string key = "Char_" + CharID;
-                bool isLocked = false;
+                bool isUnlocked = false;
                 if (PlayerPrefs.GetInt(key, 0) == 1)
                 {
-                    isLocked = true;
+                    isUnlocked = true;
                 }
-               if (isLocked == false)
+               if (isUnlocked == false)
                 {
                     if (totalCurrency >= int.Parse(shopAssetManager.shopItems[CharID].itemValue))
                       {
