@@ -29,15 +29,15 @@ namespace com.ralsabex.map
             // The template lists its episodes in its own Start, which may come after this one.
             yield return null;
             Episodes = EpisodeCollection.Episodes;
-            foreach (Episode episodeName in Episodes)
+            foreach (Episode episode in Episodes)
             {
-                if (episodeName.EpisodeNumber <= 5)
+                if (episode.EpisodeNumber <= 5)
                 {
                     var areaView = Instantiate(EpisodeCollection);
-                    areaView.name = episodeName.Name;
-                    areaView.Name.text = episodeName.Name;
+                    areaView.name = episode.Name;
+                    areaView.Name.text = episode.Name;
 
-                    SetEpisodeView(areaView, episodeName.Name);
+                    SetEpisodeView(areaView, episode.Name);
                     yield return null;
                 }              
             }
