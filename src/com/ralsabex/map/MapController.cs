@@ -89,20 +89,20 @@ namespace com.ralsabex.map
 
         private void HighlightArea()
         {           
-            foreach (Area Area in Areas)
+            foreach (Area area in Areas)
             {
-                if (Area.IsVisible)
+                if (area.IsVisible)
                 {
-                    Area.SetAlpha(1f);
-                    Area.gameObject.SetActive(true);
-                    FocusArea(Area);
-                    Area.gameObject.GetComponent<Button>().interactable =true;
-                    trans.Add(Area.gameObject.GetComponent<RectTransform>());
+                    area.SetAlpha(1f);
+                    area.gameObject.SetActive(true);
+                    FocusArea(area);
+                    area.gameObject.GetComponent<Button>().interactable =true;
+                    trans.Add(area.gameObject.GetComponent<RectTransform>());
                 }
                 else
                 {
-                    Area.SetAlpha(1f);
-                    Area.gameObject.SetActive(true);
+                    area.SetAlpha(1f);
+                    area.gameObject.SetActive(true);
                 }
             }
         }
