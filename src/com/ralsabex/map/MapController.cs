@@ -17,7 +17,7 @@ namespace com.ralsabex.map
         public RectTransform RectTransform;
         MapService MapService;
         public GameManager gameManager;
-        List<RectTransform> trans = new List<RectTransform>();
+        List<RectTransform> visibleAreaTransforms = new List<RectTransform>();
 
 
         public void OnEnable()
@@ -97,7 +97,7 @@ namespace com.ralsabex.map
                     area.gameObject.SetActive(true);
                     FocusArea(area);
                     area.gameObject.GetComponent<Button>().interactable =true;
-                    trans.Add(area.gameObject.GetComponent<RectTransform>());
+                    visibleAreaTransforms.Add(area.gameObject.GetComponent<RectTransform>());
                 }
                 else
                 {
