@@ -120,11 +120,11 @@ namespace com.ralsabex.map
         {          
             RectTransform = area.Position;
             
-            float X = MapContent.rectTransform.rect.width;
-            float Y = MapContent.rectTransform.rect.height;
+            float contentWidth = MapContent.rectTransform.rect.width;
+            float contentHeight = MapContent.rectTransform.rect.height;
 
-            float horizontal = RectTransform.anchoredPosition.x / X;
-            float vertical = RectTransform.anchoredPosition.y / Y;
+            float horizontal = RectTransform.anchoredPosition.x / contentWidth;
+            float vertical = RectTransform.anchoredPosition.y / contentHeight;
 
             Vector2 vector = new Vector2(horizontal, vertical);
             ScrollRect.normalizedPosition = vector;
