@@ -46,8 +46,7 @@ namespace com.ralsabex.bonus
             SignInCountText.text = Data.DailyRewardClaimedTimesText;
             for (int i = 0; i < Days.Count; i++)
             {
-                int a = i + 1;
-                Days[i].text = Data.Day + a;
+                Days[i].text = Data.Day + (i + 1);
             }
             CollectButtonText.text = Data.CollectBonusText;
             DailyBonusService.DailyBonus();

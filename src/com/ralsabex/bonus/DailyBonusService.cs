@@ -78,8 +78,6 @@ namespace com.ralsabex.bonus
         {
             DailyBonusData parentObject = getDailyBonusData();
 
-            DailyBonusData _case = parentObject;
-
             PlayerRewards data = new PlayerRewards();
         }
     }
