@@ -106,7 +106,6 @@ namespace com.ralsabex.achievement
         {
             AchievementData achievements = LoadAchievements();
             bool updateAchievement = false;
-            int totalAchievements = achievements.AchievementsList.Count;
             foreach (var achievement in achievements.AchievementsList)
             {
                 if (achievement.ID == ID)
