@@ -93,7 +93,7 @@ namespace com.ralsabex.map
             {
                 if (area.IsVisible)
                 {
-                    area.SetAlpha(1f);
+                    area.SetAlpha(Constants.FULL_ALPHA);
                     area.gameObject.SetActive(true);
                     FocusArea(area);
                     area.gameObject.GetComponent<Button>().interactable =true;
@@ -101,7 +101,7 @@ namespace com.ralsabex.map
                 }
                 else
                 {
-                    area.SetAlpha(1f);
+                    area.SetAlpha(Constants.FULL_ALPHA);
                     area.gameObject.SetActive(true);
                 }
             }
