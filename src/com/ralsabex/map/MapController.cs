@@ -17,7 +17,7 @@ namespace com.ralsabex.map
         public RectTransform RectTransform;
         MapService MapService;
         public GameManager gameManager;
-        List<RectTransform> trans = new List<RectTransform>();
+        List<RectTransform> visibleAreaTransforms = new List<RectTransform>();
 
 
         public void OnEnable()
@@ -89,20 +89,20 @@ namespace com.ralsabex.map
 
         private void HighlightArea()
         {           
-            foreach (Area Area in Areas)
+            foreach (Area area in Areas)
             {
-                if (Area.IsVisible)
+                if (area.IsVisible)
                 {
-                    Area.SetAlpha(1f);
-                    Area.gameObject.SetActive(true);
-                    FocusArea(Area);
-                    Area.gameObject.GetComponent<Button>().interactable =true;
-                    trans.Add(Area.gameObject.GetComponent<RectTransform>());
+                    area.SetAlpha(Constants.FULL_ALPHA);
+                    area.gameObject.SetActive(true);
+                    FocusArea(area);
+                    area.gameObject.GetComponent<Button>().interactable =true;
+                    visibleAreaTransforms.Add(area.gameObject.GetComponent<RectTransform>());
                 }
                 else
                 {
-                    Area.SetAlpha(1f);
-                    Area.gameObject.SetActive(true);
+                    area.SetAlpha(Constants.FULL_ALPHA);
+                    area.gameObject.SetActive(true);
                 }
             }
         }
@@ -120,11 +120,11 @@ namespace com.ralsabex.map
         {          
             RectTransform = area.Position;
             
-            float X = MapContent.rectTransform.rect.width;
-            float Y = MapContent.rectTransform.rect.height;
+            float contentWidth = MapContent.rectTransform.rect.width;
+            float contentHeight = MapContent.rectTransform.rect.height;
 
-            float horizontal = RectTransform.anchoredPosition.x / X;
-            float vertical = RectTransform.anchoredPosition.y / Y;
+            float horizontal = RectTransform.anchoredPosition.x / contentWidth;
+            float vertical = RectTransform.anchoredPosition.y / contentHeight;
 
             Vector2 vector = new Vector2(horizontal, vertical);
             ScrollRect.normalizedPosition = vector;
