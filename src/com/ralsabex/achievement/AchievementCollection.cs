@@ -240,8 +240,8 @@ namespace com.ralsabex.achievement
             {
                
                 List<string> ReachedCharacters = new List<string>();
-                List<string> ReachedCharactersForValue3 = new List<string>();
-                List<string> ReachedCharactersForValue10 = new List<string>();
+                List<string> ReachedCharacter500 = new List<string>();
+                List<string> ReachedCharacter1000 = new List<string>();
                 // All three lists use the same 1000 threshold. Only the list matching Value (1, 3
                 // or 10) can fill. With Value 3, three characters each above 1000 complete it. Any
                 // other Value never completes.
@@ -253,11 +253,11 @@ namespace com.ralsabex.achievement
                     }
                     if (PlayerPrefs.GetInt("CharactersDistanc_" + shopAssetManager.shopItems[i].id, 0) > 1000 && achievement.Value == 3 )
                     {
-                        ReachedCharactersForValue3.Add("Char_" + shopAssetManager.shopItems[i].id);
+                        ReachedCharacter500.Add("Char_" + shopAssetManager.shopItems[i].id);
                     }
                     if (PlayerPrefs.GetInt("CharactersDistanc_" + shopAssetManager.shopItems[i].id, 0) > 1000 && achievement.Value == 10 )
                     {
-                        ReachedCharactersForValue10.Add("Char_" + shopAssetManager.shopItems[i].id);
+                        ReachedCharacter1000.Add("Char_" + shopAssetManager.shopItems[i].id);
                     }
 
                 }
@@ -273,7 +273,7 @@ namespace com.ralsabex.achievement
                 }
 
 
-                if (ReachedCharactersForValue3 != null && ReachedCharactersForValue3.Count != 0 && ReachedCharactersForValue3.Count >= achievement.Value)
+                if (ReachedCharacter500 != null && ReachedCharacter500.Count != 0 && ReachedCharacter500.Count >= achievement.Value)
                 {
 
 
@@ -288,7 +288,7 @@ namespace com.ralsabex.achievement
 
 
 
-                if (ReachedCharactersForValue10 != null && ReachedCharactersForValue10.Count != 0 && ReachedCharactersForValue10.Count >= achievement.Value)
+                if (ReachedCharacter1000 != null && ReachedCharacter1000.Count != 0 && ReachedCharacter1000.Count >= achievement.Value)
                 {
 
                     CompleteAchievement(achievement);
