@@ -35,8 +35,8 @@ public class NativeDialog
     public void init()
     {
        
-        AndroidDialog _o = AndroidDialog.Create(title, message, yesButton, noButton) ;
+        AndroidDialog dialog = AndroidDialog.Create(title, message, yesButton, noButton) ;
 
-        _o.urlString = urlString;
+        dialog.urlString = urlString;
     }
 }
