@@ -8,7 +8,7 @@ public static class GameEventManager
     public delegate void CollectionEvent(string collectTag); 
     public delegate void PowerUpType(PowerupTypes powerUpType);
     public delegate void DisablePowerUp(PowerupTypes powerUpType);
-    public delegate void FireStickPowerUp(string go, Vector3 pos);
+    public delegate void FireStickPowerUp(string obstacleName, Vector3 pos);
     public delegate void ResetSpecialItems();
     public delegate void ResetSpecialUIItems();
     public delegate void SpecialItemForUnlock();
@@ -118,11 +118,11 @@ public static class GameEventManager
         }
     }
 
-   public static void TriggerFireStickApplied(string go, Vector3 pos)
+   public static void TriggerFireStickApplied(string obstacleName, Vector3 pos)
     {
         if (FireStickPowerupApplied != null)
         {
-            FireStickPowerupApplied(go,pos);
+            FireStickPowerupApplied(obstacleName,pos);
         }
     }
     
