@@ -128,13 +128,13 @@ public class MainDriver: MonoBehaviour {
 
 		// Pending reminders are cleared on launch and scheduled again on the next pause or quit.
 		// These ids match the last argument passed to scheduleNotification.
-		EtceteraAndroid.cancelNotification (4);
-		EtceteraAndroid.cancelNotification (8);
-		EtceteraAndroid.cancelNotification (1);
-		EtceteraAndroid.cancelNotification (3);
-		EtceteraAndroid.cancelNotification (7);
-		EtceteraAndroid.cancelNotification (14);
-		EtceteraAndroid.cancelNotification (30);
+		EtceteraAndroid.cancelNotification (Constants.H4);
+		EtceteraAndroid.cancelNotification (Constants.H8);
+		EtceteraAndroid.cancelNotification (Constants.D1);
+		EtceteraAndroid.cancelNotification (Constants.D3);
+		EtceteraAndroid.cancelNotification (Constants.D7);
+		EtceteraAndroid.cancelNotification (Constants.D14);
+		EtceteraAndroid.cancelNotification (Constants.D30);
 		EtceteraAndroid.cancelAllNotifications();
 
 
@@ -198,13 +198,13 @@ public class MainDriver: MonoBehaviour {
 		if(pauseStatus)
 		{
 			if (GameData.isNotifcationON == 1) {
-				_fourHrNotificationId = EtceteraAndroid.scheduleNotification(threeHr, "Jungle Book Runner", msg_h3, "Jungle Book Runner", "four-hour-note", "small_icon", "large_icon", 4);
-				_eightHrNotificationId = EtceteraAndroid.scheduleNotification(eightHr, "Jungle Book Runner", msg_h8, "Jungle Book Runner", "eight-hour-note", "small_icon", "large_icon", 8);
-				_oneDayNotificationId = EtceteraAndroid.scheduleNotification(oneDay, "Jungle Book Runner", msg_d1, "Jungle Book Runner", "one-day-note", "small_icon", "large_icon", 1);
-				_threeDayNotificationId = EtceteraAndroid.scheduleNotification(threeDay, "Jungle Book Runner", msg_d3, "Jungle Book Runner", "three-day-note", "small_icon", "large_icon", 3);
-				_sevenDayNotificationId = EtceteraAndroid.scheduleNotification(sevenDay, "Jungle Book Runner", msg_d7, "Jungle Book Runner", "seven-day-note", "small_icon", "large_icon", 7);
-				_fourteenDayNotificationId = EtceteraAndroid.scheduleNotification(fourteenDay, "Jungle Book Runner", msg_d14, "Jungle Book Runner", "fourteen-day-note", "small_icon", "large_icon", 14);
-				_thirtyDayNotificationId = EtceteraAndroid.scheduleNotification(thirtyDay, "Jungle Book Runner", msg_d30, "Jungle Book Runner", "thirty-day-note", "small_icon", "large_icon", 30);
+				_fourHrNotificationId = EtceteraAndroid.scheduleNotification(threeHr, "Jungle Book Runner", msg_h3, "Jungle Book Runner", "four-hour-note", "small_icon", "large_icon", Constants.H4);
+				_eightHrNotificationId = EtceteraAndroid.scheduleNotification(eightHr, "Jungle Book Runner", msg_h8, "Jungle Book Runner", "eight-hour-note", "small_icon", "large_icon", Constants.H8);
+				_oneDayNotificationId = EtceteraAndroid.scheduleNotification(oneDay, "Jungle Book Runner", msg_d1, "Jungle Book Runner", "one-day-note", "small_icon", "large_icon", Constants.D1);
+				_threeDayNotificationId = EtceteraAndroid.scheduleNotification(threeDay, "Jungle Book Runner", msg_d3, "Jungle Book Runner", "three-day-note", "small_icon", "large_icon", Constants.D3);
+				_sevenDayNotificationId = EtceteraAndroid.scheduleNotification(sevenDay, "Jungle Book Runner", msg_d7, "Jungle Book Runner", "seven-day-note", "small_icon", "large_icon", Constants.D7);
+				_fourteenDayNotificationId = EtceteraAndroid.scheduleNotification(fourteenDay, "Jungle Book Runner", msg_d14, "Jungle Book Runner", "fourteen-day-note", "small_icon", "large_icon", Constants.D14);
+				_thirtyDayNotificationId = EtceteraAndroid.scheduleNotification(thirtyDay, "Jungle Book Runner", msg_d30, "Jungle Book Runner", "thirty-day-note", "small_icon", "large_icon", Constants.D30);
 			}
 		}
 		PlayerPrefs.Save();
@@ -218,13 +218,13 @@ public class MainDriver: MonoBehaviour {
 	{
 		if (GameData.isNotifcationON == 1) 
 		{
-			_fourHrNotificationId = EtceteraAndroid.scheduleNotification(threeHr, "Jungle Book Runner", msg_h3, "Jungle Book Runner", "four-hour-note", "small_icon", "large_icon", 4);
-			_eightHrNotificationId = EtceteraAndroid.scheduleNotification(eightHr, "Jungle Book Runner", msg_h8, "Jungle Book Runner", "eight-hour-note", "small_icon", "large_icon", 8);
-			_oneDayNotificationId = EtceteraAndroid.scheduleNotification(oneDay, "Jungle Book Runner", msg_d1, "Jungle Book Runner", "one-day-note", "small_icon", "large_icon", 1);
-			_threeDayNotificationId = EtceteraAndroid.scheduleNotification(threeDay, "Jungle Book Runner", msg_d3, "Jungle Book Runner", "three-day-note", "small_icon", "large_icon", 3);
-			_sevenDayNotificationId = EtceteraAndroid.scheduleNotification(sevenDay, "Jungle Book Runner", msg_d7, "Jungle Book Runner", "seven-day-note", "small_icon", "large_icon", 7);
-			_fourteenDayNotificationId = EtceteraAndroid.scheduleNotification(fourteenDay, "Jungle Book Runner", msg_d14, "Jungle Book Runner", "fourteen-day-note", "small_icon", "large_icon", 14);
-			_thirtyDayNotificationId = EtceteraAndroid.scheduleNotification(thirtyDay, "Jungle Book Runner", msg_d30, "Jungle Book Runner", "thirty-day-note", "small_icon", "large_icon", 30);
+			_fourHrNotificationId = EtceteraAndroid.scheduleNotification(threeHr, "Jungle Book Runner", msg_h3, "Jungle Book Runner", "four-hour-note", "small_icon", "large_icon", Constants.H4);
+			_eightHrNotificationId = EtceteraAndroid.scheduleNotification(eightHr, "Jungle Book Runner", msg_h8, "Jungle Book Runner", "eight-hour-note", "small_icon", "large_icon", Constants.H8);
+			_oneDayNotificationId = EtceteraAndroid.scheduleNotification(oneDay, "Jungle Book Runner", msg_d1, "Jungle Book Runner", "one-day-note", "small_icon", "large_icon", Constants.D1);
+			_threeDayNotificationId = EtceteraAndroid.scheduleNotification(threeDay, "Jungle Book Runner", msg_d3, "Jungle Book Runner", "three-day-note", "small_icon", "large_icon", Constants.D3);
+			_sevenDayNotificationId = EtceteraAndroid.scheduleNotification(sevenDay, "Jungle Book Runner", msg_d7, "Jungle Book Runner", "seven-day-note", "small_icon", "large_icon", Constants.D7);
+			_fourteenDayNotificationId = EtceteraAndroid.scheduleNotification(fourteenDay, "Jungle Book Runner", msg_d14, "Jungle Book Runner", "fourteen-day-note", "small_icon", "large_icon", Constants.D14);
+			_thirtyDayNotificationId = EtceteraAndroid.scheduleNotification(thirtyDay, "Jungle Book Runner", msg_d30, "Jungle Book Runner", "thirty-day-note", "small_icon", "large_icon", Constants.D30);
 
 		}
 		PlayerPrefs.Save();
