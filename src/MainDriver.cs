@@ -141,7 +141,7 @@ public class MainDriver: MonoBehaviour {
 		// Sign-in and the first logo step both fire after 1 second. ShowLogo1 then waits one more
 		// second before ShowLogo2 loads the game scene.
 		Invoke ("SignIn", splashHoldTime1);
-		Invoke ("ShowLogo1", 1f);
+		Invoke ("ShowLogo1", splashHoldTime1);
 		if (GameData.sessionCount > 3)
 		{
 			ApxorBinding.LogAppEvent ("StaticAdEvent");
@@ -158,7 +158,7 @@ public class MainDriver: MonoBehaviour {
 	public void ShowLogo1()
 	{
 		GLlogo.SetActive (true);
-		Invoke ("ShowLogo2", 1f);
+		Invoke ("ShowLogo2", splashHoldTime2);
 	}
 	public void ShowLogo2()
 	{
