@@ -71,7 +71,7 @@ public class Obstacle : MonoBehaviour {
 		SetState(EnemyState.InActive);
 	}
 
-	void GameEventManager_FireStickPowerupApplied(string go, Vector3 pos)
+	void GameEventManager_FireStickPowerupApplied(string obstacleName, Vector3 pos)
 	{
 		if(!isFireStickAffect && isMoving)
 		{

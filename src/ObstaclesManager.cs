@@ -112,7 +112,7 @@ public class ObstaclesManager : MonoBehaviour {
         }
     }
 
-    void GameEventManager_FireStickPowerupApplied(string go, Vector3 pos) {
+    void GameEventManager_FireStickPowerupApplied(string obstacleName, Vector3 pos) {
         attackAnim.Play("attack");
     }
 
