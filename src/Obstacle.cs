@@ -35,11 +35,17 @@ public class Obstacle : MonoBehaviour {
 	int frameNum;
 	/// <summary>
 	/// Every enable turns the collider back on and returns the obstacle to Active, which rerolls
-	/// randWavetype.
+	/// randWavetype. One hidden while the fire stick had it running off walks at the player again.
 	/// </summary>
 	void OnEnable () {
 		GameEventManager.DisablePowerUpEvent += GameEventManager_DisablePowerUpEvent;
 		GameEventManager.FireStickPowerupApplied += GameEventManager_FireStickPowerupApplied;
+		if(isFireStickAffect)
+		{
+			runningDirection = -Vector3.right;
+			stats.speed = 2.5f;
+			isFireStickAffect = false;
+		}
 		if (GetComponent<BoxCollider2D>()) {
 			GetComponent<BoxCollider2D> ().enabled = true;
 		}

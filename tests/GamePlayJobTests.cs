@@ -58,11 +58,11 @@ public class GamePlayJobTests : HostTest
     }
 
     /// <summary>An enemy of a type (0 a rock, 1 a walker) on the runner's level, the run's others cleared
-    /// (one that was beaten keeps its body off).</summary>
+    /// (one that was beaten keeps its body off); the pool's last free one, which the run hands out last.</summary>
     static GameObject Enemy(int type, float dx, float y = -3.5f)
     {
         Obstacles.StopAllanimation();
-        GameObject e = Obstacles.spawnedEnemyLists[type].First(g => !g.activeSelf && g.transform.GetChild(0).gameObject.activeSelf);
+        GameObject e = Obstacles.spawnedEnemyLists[type].Last(g => !g.activeSelf && g.transform.GetChild(0).gameObject.activeSelf);
         e.name = "" + type;
         return Put(e, dx, y);
     }
@@ -250,6 +250,10 @@ public class GamePlayJobTests : HostTest
         Assert.Equal(PowerupTypes.None, Runner.GetCurrentPowerUp());
         Assert.False(Obstacles.spwanPowerUps[0].activeSelf);
         Assert.False(fleeing.activeSelf);
+        // The walker the stick met comes back from the pool walking at the runner.
+        x = Put(walker, 10, -3.5f).transform.position.x;
+        Run("frames 10");
+        Assert.True(walker.transform.position.x < x);
         // A rock ends FireStick early.
         Put(Obstacles.spwanPowerUps[0], 2);
         Run("wait 5");
